@@ -1,0 +1,21 @@
+using System.Diagnostics;
+
+namespace CyteTro.Core.Web
+{
+    public static class EFMF
+    {
+        [DebuggerStepThrough]
+        public static MgrType GetManagerForCtx<MgrType,EFContextInterfaceType,EFContextRealType>
+        (object paramForContext)
+
+            where EFContextRealType:EFContextInterfaceType
+        {
+            var oCtx = OF.GetInstance<EFContextInterfaceType, EFContextRealType>(paramForContext);
+            // A registered MgrType is returned as is, ignoring oCtx; otherwise its constructor
+            // receives oCtx.
+            var oMgr = OF.GetInstance<MgrType>(oCtx);
+
+            return oMgr;
+        }
+    }
+}

@@ -1,0 +1,175 @@
+// T4MVC runtime version: 2.0
+#pragma warning disable 1591
+
+[System.CodeDom.Compiler.GeneratedCode("T4MVC", "2.0"), System.Diagnostics.DebuggerNonUserCode]
+public static class MVC
+{
+    public static CyteTro.WebAccess.Web.Controllers.AccountController Account = new CyteTro.WebAccess.Web.Controllers.T4MVC_AccountController();
+    public static CyteTro.WebAccess.Web.Controllers.DictationController Dictation = new CyteTro.WebAccess.Web.Controllers.T4MVC_DictationController();
+    public static CyteTro.WebAccess.Web.Controllers.DictationFileController DictationFile = new CyteTro.WebAccess.Web.Controllers.T4MVC_DictationFileController();
+    public static CyteTro.WebAccess.Web.Controllers.DownloadController Download = new CyteTro.WebAccess.Web.Controllers.T4MVC_DownloadController();
+    public static CyteTro.WebAccess.Web.Controllers.ErrorController Error = new CyteTro.WebAccess.Web.Controllers.T4MVC_ErrorController();
+    public static CyteTro.WebAccess.Web.Controllers.HomeController Home = new CyteTro.WebAccess.Web.Controllers.T4MVC_HomeController();
+    public static CyteTro.WebAccess.Web.Controllers.LoginController Login = new CyteTro.WebAccess.Web.Controllers.T4MVC_LoginController();
+    public static CyteTro.WebAccess.Web.Controllers.SettingsController Settings = new CyteTro.WebAccess.Web.Controllers.T4MVC_SettingsController();
+    public static CyteTro.WebAccess.Web.Controllers.StreamController Stream = new CyteTro.WebAccess.Web.Controllers.T4MVC_StreamController();
+    public static CyteTro.WebAccess.Web.Controllers.SupportController Support = new CyteTro.WebAccess.Web.Controllers.T4MVC_SupportController();
+    public static CyteTro.WebAccess.Web.Controllers.TestController Test = new CyteTro.WebAccess.Web.Controllers.T4MVC_TestController();
+    public static T4MVC.CommonController Common = new T4MVC.CommonController();
+    public static T4MVC.SharedController Shared = new T4MVC.SharedController();
+}
+
+[System.CodeDom.Compiler.GeneratedCode("T4MVC", "2.0"), System.Diagnostics.DebuggerNonUserCode]
+internal class T4MVC_System_Web_Mvc_ActionResult : System.Web.Mvc.ActionResult, System.Web.Mvc.IT4MVCActionResult
+{
+    public T4MVC_System_Web_Mvc_ActionResult(string area, string controller, string action, string protocol = null) {
+        System.Web.Mvc.T4Extensions.InitMVCT4Result(this, area, controller, action, protocol);
+    }
+
+    public override void ExecuteResult(System.Web.Mvc.ControllerContext context) { }
+
+    public string Controller { get; set; }
+    public string Action { get; set; }
+    public string Protocol { get; set; }
+    public System.Web.Routing.RouteValueDictionary RouteValueDictionary { get; set; }
+}
+
+[System.CodeDom.Compiler.GeneratedCode("T4MVC", "2.0"), System.Diagnostics.DebuggerNonUserCode]
+internal class T4MVC_System_Web_Mvc_JsonResult : System.Web.Mvc.JsonResult, System.Web.Mvc.IT4MVCActionResult
+{
+    public T4MVC_System_Web_Mvc_JsonResult(string area, string controller, string action, string protocol = null) {
+        System.Web.Mvc.T4Extensions.InitMVCT4Result(this, area, controller, action, protocol);
+    }
+
+    public string Controller { get; set; }
+    public string Action { get; set; }
+    public string Protocol { get; set; }
+    public System.Web.Routing.RouteValueDictionary RouteValueDictionary { get; set; }
+}
+
+[System.CodeDom.Compiler.GeneratedCode("T4MVC", "2.0"), System.Diagnostics.DebuggerNonUserCode]
+internal static class T4MVCHelpers
+{
+    private static string ProcessVirtualPathDefault(string virtualPath)
+    {
+        return System.Web.VirtualPathUtility.ToAbsolute(virtualPath);
+    }
+    public static bool IsProduction()
+    {
+        return System.Web.HttpContext.Current != null && System.Web.HttpContext.Current.IsDebuggingEnabled == false;
+
+    }
+
+    public static System.Func<string, string> ProcessVirtualPath = ProcessVirtualPathDefault;
+
+    public static System.Func<string, string> TimestampString = System.Web.Mvc.T4Extensions.TimestampString;
+}
+
+namespace Links
+{
+    [System.CodeDom.Compiler.GeneratedCode("T4MVC", "2.0"), System.Diagnostics.DebuggerNonUserCode]
+    public static class Scripts
+    {
+        const string URLPATH = "~/Scripts";
+
+        public static string Url()
+        {
+            return T4MVCHelpers.ProcessVirtualPath(URLPATH);
+        }
+
+        public static string Url(string fileName)
+        {
+            return T4MVCHelpers.ProcessVirtualPath(URLPATH + "/" + fileName);
+        }
+
+        public static readonly string _references_js = T4MVCHelpers.IsProduction() && System.Web.Mvc.T4Extensions.FileExists("~/Scripts/_references.min.js") ? Url("_references.min.js") : Url("_references.js");
+        public static readonly string CommonStrings_de_js = T4MVCHelpers.IsProduction() && System.Web.Mvc.T4Extensions.FileExists("~/Scripts/CommonStrings.de.min.js") ? Url("CommonStrings.de.min.js") : Url("CommonStrings.de.js");
+        public static readonly string CommonStrings_en_js = T4MVCHelpers.IsProduction() && System.Web.Mvc.T4Extensions.FileExists("~/Scripts/CommonStrings.en.min.js") ? Url("CommonStrings.en.min.js") : Url("CommonStrings.en.js");
+        public static readonly string CommonStrings_fr_js = T4MVCHelpers.IsProduction() && System.Web.Mvc.T4Extensions.FileExists("~/Scripts/CommonStrings.fr.min.js") ? Url("CommonStrings.fr.min.js") : Url("CommonStrings.fr.js");
+        public static readonly string CommonStrings_nl_js = T4MVCHelpers.IsProduction() && System.Web.Mvc.T4Extensions.FileExists("~/Scripts/CommonStrings.nl.min.js") ? Url("CommonStrings.nl.min.js") : Url("CommonStrings.nl.js");
+        public static readonly string EdgeDeviceManagerClient_js = T4MVCHelpers.IsProduction() && System.Web.Mvc.T4Extensions.FileExists("~/Scripts/EdgeDeviceManagerClient.min.js") ? Url("EdgeDeviceManagerClient.min.js") : Url("EdgeDeviceManagerClient.js");
+        public static readonly string imagesloaded_pkg_min_js = Url("imagesloaded.pkg.min.js");
+        public static readonly string jquery_1_12_4_intellisense_js = T4MVCHelpers.IsProduction() && System.Web.Mvc.T4Extensions.FileExists("~/Scripts/jquery-1.12.4.intellisense.min.js") ? Url("jquery-1.12.4.intellisense.min.js") : Url("jquery-1.12.4.intellisense.js");
+        public static readonly string jquery_1_12_4_js = T4MVCHelpers.IsProduction() && System.Web.Mvc.T4Extensions.FileExists("~/Scripts/jquery-1.12.4.min.js") ? Url("jquery-1.12.4.min.js") : Url("jquery-1.12.4.js");
+        public static readonly string jquery_1_12_4_min_js = Url("jquery-1.12.4.min.js");
+        public static readonly string jquery_1_12_4_min_map = Url("jquery-1.12.4.min.map");
+        public static readonly string jquery_ui_1_12_1_js = T4MVCHelpers.IsProduction() && System.Web.Mvc.T4Extensions.FileExists("~/Scripts/jquery-ui-1.12.1.min.js") ? Url("jquery-ui-1.12.1.min.js") : Url("jquery-ui-1.12.1.js");
+        public static readonly string jquery_ui_1_12_1_min_js = Url("jquery-ui-1.12.1.min.js");
+        public static readonly string jquery_qtip_min_js = Url("jquery.qtip.min.js");
+        public static readonly string jquery_qtip_min_js_map = Url("jquery.qtip.min.js.map");
+        public static readonly string jquery_scrollbar_min_js = Url("jquery.scrollbar.min.js");
+        public static readonly string jquery_shadow_js = T4MVCHelpers.IsProduction() && System.Web.Mvc.T4Extensions.FileExists("~/Scripts/jquery.shadow.min.js") ? Url("jquery.shadow.min.js") : Url("jquery.shadow.js");
+        public static readonly string jquery_unobtrusive_ajax_js = T4MVCHelpers.IsProduction() && System.Web.Mvc.T4Extensions.FileExists("~/Scripts/jquery.unobtrusive-ajax.min.js") ? Url("jquery.unobtrusive-ajax.min.js") : Url("jquery.unobtrusive-ajax.js");
+        public static readonly string jquery_unobtrusive_ajax_min_js = Url("jquery.unobtrusive-ajax.min.js");
+        public static readonly string jquery_validate_vsdoc_js = T4MVCHelpers.IsProduction() && System.Web.Mvc.T4Extensions.FileExists("~/Scripts/jquery.validate-vsdoc.min.js") ? Url("jquery.validate-vsdoc.min.js") : Url("jquery.validate-vsdoc.js");
+        public static readonly string jquery_validate_js = T4MVCHelpers.IsProduction() && System.Web.Mvc.T4Extensions.FileExists("~/Scripts/jquery.validate.min.js") ? Url("jquery.validate.min.js") : Url("jquery.validate.js");
+        public static readonly string jquery_validate_min_js = Url("jquery.validate.min.js");
+        public static readonly string jquery_validate_unobtrusive_js = T4MVCHelpers.IsProduction() && System.Web.Mvc.T4Extensions.FileExists("~/Scripts/jquery.validate.unobtrusive.min.js") ? Url("jquery.validate.unobtrusive.min.js") : Url("jquery.validate.unobtrusive.js");
+        public static readonly string jquery_validate_unobtrusive_min_js = Url("jquery.validate.unobtrusive.min.js");
+        public static readonly string jstree_js = T4MVCHelpers.IsProduction() && System.Web.Mvc.T4Extensions.FileExists("~/Scripts/jstree.min.js") ? Url("jstree.min.js") : Url("jstree.js");
+        public static readonly string jstree_min_js = Url("jstree.min.js");
+        public static readonly string knockout_3_4_2_debug_js = T4MVCHelpers.IsProduction() && System.Web.Mvc.T4Extensions.FileExists("~/Scripts/knockout-3.4.2.debug.min.js") ? Url("knockout-3.4.2.debug.min.js") : Url("knockout-3.4.2.debug.js");
+        public static readonly string knockout_3_4_2_js = T4MVCHelpers.IsProduction() && System.Web.Mvc.T4Extensions.FileExists("~/Scripts/knockout-3.4.2.min.js") ? Url("knockout-3.4.2.min.js") : Url("knockout-3.4.2.js");
+        public static readonly string modernizr_2_6_2_js = T4MVCHelpers.IsProduction() && System.Web.Mvc.T4Extensions.FileExists("~/Scripts/modernizr-2.6.2.min.js") ? Url("modernizr-2.6.2.min.js") : Url("modernizr-2.6.2.js");
+        public static readonly string ZentevikDeviceConnectorController_js = T4MVCHelpers.IsProduction() && System.Web.Mvc.T4Extensions.FileExists("~/Scripts/ZentevikDeviceConnectorController.min.js") ? Url("ZentevikDeviceConnectorController.min.js") : Url("ZentevikDeviceConnectorController.js");
+        public static readonly string ZentevikDeviceConnectorController_js_map = Url("ZentevikDeviceConnectorController.js.map");
+        public static readonly string RecorderWorker_js = T4MVCHelpers.IsProduction() && System.Web.Mvc.T4Extensions.FileExists("~/Scripts/RecorderWorker.min.js") ? Url("RecorderWorker.min.js") : Url("RecorderWorker.js");
+        public static readonly string RecorderWorker_js_map = Url("RecorderWorker.js.map");
+        public static readonly string Strings_de_js = T4MVCHelpers.IsProduction() && System.Web.Mvc.T4Extensions.FileExists("~/Scripts/Strings.de.min.js") ? Url("Strings.de.min.js") : Url("Strings.de.js");
+        public static readonly string Strings_en_js = T4MVCHelpers.IsProduction() && System.Web.Mvc.T4Extensions.FileExists("~/Scripts/Strings.en.min.js") ? Url("Strings.en.min.js") : Url("Strings.en.js");
+        public static readonly string Strings_fr_js = T4MVCHelpers.IsProduction() && System.Web.Mvc.T4Extensions.FileExists("~/Scripts/Strings.fr.min.js") ? Url("Strings.fr.min.js") : Url("Strings.fr.js");
+        public static readonly string Strings_nl_js = T4MVCHelpers.IsProduction() && System.Web.Mvc.T4Extensions.FileExists("~/Scripts/Strings.nl.min.js") ? Url("Strings.nl.min.js") : Url("Strings.nl.js");
+        public static readonly string toastr_js = T4MVCHelpers.IsProduction() && System.Web.Mvc.T4Extensions.FileExists("~/Scripts/toastr.min.js") ? Url("toastr.min.js") : Url("toastr.js");
+        public static readonly string toastr_min_js = Url("toastr.min.js");
+        public static readonly string WebAccess_TypeScript_js = T4MVCHelpers.IsProduction() && System.Web.Mvc.T4Extensions.FileExists("~/Scripts/WebAccess.TypeScript.min.js") ? Url("WebAccess.TypeScript.min.js") : Url("WebAccess.TypeScript.js");
+        public static readonly string WebAccess_TypeScript_js_map = Url("WebAccess.TypeScript.js.map");
+        [System.CodeDom.Compiler.GeneratedCode("T4MVC", "2.0"), System.Diagnostics.DebuggerNonUserCode]
+        public static class typings
+        {
+            const string URLPATH = "~/Scripts/typings";
+
+            public static string Url()
+            {
+                return T4MVCHelpers.ProcessVirtualPath(URLPATH);
+            }
+
+            public static string Url(string fileName)
+            {
+                return T4MVCHelpers.ProcessVirtualPath(URLPATH + "/" + fileName);
+            }
+            [System.CodeDom.Compiler.GeneratedCode("T4MVC", "2.0"), System.Diagnostics.DebuggerNonUserCode]
+            public static class jquery
+            {
+                const string URLPATH = "~/Scripts/typings/jquery";
+
+                public static string Url()
+                {
+                    return T4MVCHelpers.ProcessVirtualPath(URLPATH);
+                }
+
+                public static string Url(string fileName)
+                {
+                    return T4MVCHelpers.ProcessVirtualPath(URLPATH + "/" + fileName);
+                }
+
+                public static readonly string jquery_d_ts = T4MVCHelpers.IsProduction() && System.Web.Mvc.T4Extensions.FileExists("~/Scripts/typings/jquery/jquery.d.min.js") ? Url("jquery.d.min.js") : Url("jquery.d.js");
+            }
+            [System.CodeDom.Compiler.GeneratedCode("T4MVC", "2.0"), System.Diagnostics.DebuggerNonUserCode]
+            public static class jstree
+            {
+                const string URLPATH = "~/Scripts/typings/jstree";
+
+                public static string Url()
+                {
+                    return T4MVCHelpers.ProcessVirtualPath(URLPATH);
+                }
+
+                public static string Url(string fileName)
+                {
+                    return T4MVCHelpers.ProcessVirtualPath(URLPATH + "/" + fileName);
+                }
+            }
+        }
+    }
+}
+#pragma warning restore 1591
