@@ -4,7 +4,7 @@ namespace MivoRio.UploadService.Device
     using System.Runtime.InteropServices;
     using NLog;
     using PIA.DpmCtrlLib;
-    using MivoRio.UploadService.Client.Configuration;
+    using static MivoRio.UploadService.Client.Configuration;
 
     class DPMHandler
     {
@@ -19,6 +19,21 @@ namespace MivoRio.UploadService.Device
 
         [DllImport("DPMCtrl.dll")]
         public static extern void Dispose();
+
+        /// <summary>
+        /// Creates the device control and watches for recorders; the events are handled on the
+        /// thread that called Init (the UI thread), where a session may open its dialogs.
+        /// </summary>
+        public void Init()
+        {
+            logger.Enter();
+
+            var context = System.Threading.SynchronizationContext.Current;
+            Control = new DPMControlClass();
+            Control.DeviceConnected += (deviceId) => context.Post(_ => DeviceConnected(deviceId), null);
+            Control.DeviceDisconnected += (deviceId) => context.Post(_ => DeviceDisconnected(deviceId), null);
+            ((IDPMControl)Control).Initialize(false);
+        }
 
         public void Close()
         {

@@ -1,7 +1,7 @@
 using NLog;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using MivoRio.UploadService.Client;
-using MivoRio.UploadService.Client.ApplicationConfiguration;
+using static MivoRio.UploadService.Client.ApplicationConfiguration;
 using MivoRio.UploadService.Helpers;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,6 @@
 using NLog;
 using MivoRio.UploadService.Client;
-using MivoRio.UploadService.Client.ApplicationConfiguration;
+using static MivoRio.UploadService.Client.ApplicationConfiguration;
 using MivoRio.UploadService.Device;
 using MivoRio.UploadService.Properties;
 using System.Net.Http;

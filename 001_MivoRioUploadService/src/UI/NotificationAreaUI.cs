@@ -4,7 +4,7 @@ using NLog.Layouts;
 using NLog.Targets;
 using NLog.Targets.Wrappers;
 using MivoRio.UploadService.Client;
-using MivoRio.UploadService.Client.ApplicationConfiguration;
+using static MivoRio.UploadService.Client.ApplicationConfiguration;
 using MivoRio.UploadService.Device;
 using MivoRio.UploadService.Helpers;
 using MivoRio.UploadService.Lib;

@@ -6,7 +6,11 @@ namespace CyteTro.Service.Web.Common.Types
     public enum UserRole
     {
         Author = 1,
-        Transcriptionist = 2
+        Transcriptionist = 2,
+        BasicUser = 3,
+        Salesperson = 4,
+        Speaker = 5,
+        TypingPipeline = 6
     }
 
     public enum WebsiteType

@@ -1,6 +1,5 @@
 using Zentevik.GALNENIA.SpeechExec.Core.Extensions;
 using Zentevik.GALNENIA.SpeechExec.DictController;
-using CyteTro.Core.Extensions;
 using CyteTro.Core.Web;
 using CyteTro.Service.Web.Common.Helpers;
 using CyteTro.Service.Web.Common.Types;
@@ -189,7 +188,7 @@ namespace CyteTro.WebAccess.Web.CacheManagement
             // this enumeration nor be seen half-way through.
             GetDictationCacheItemsArrayForFolder(folderPath).ForEach(dci =>
             {
-                result.Add(new Dictation(folderPath, dci, userRole, dictHelper, dictStateHelper, regexSearchString: null));
+                result.Add(new Dictation(folderPath, dci, userRole, dictHelper, dictStateHelper, id: null));
             });
 
             return result.ToArray();

@@ -40,7 +40,7 @@ namespace CyteTro.WebAccess.Web.Controllers
         [AllowAnonymous]
         public virtual ActionResult LoggedOff()
         {
-            ActionResult result = View(OperationResponseResult.LoginUrl()); 
+            ActionResult result = View((object)OperationResponseResult.LoginUrl()); 
             return result;
         }
     }

@@ -36,6 +36,7 @@ using Trace = Zentevik.GALNENIA.SpeechExec.Trace;
 
 namespace CyteTro.WebAccess.Web.Controllers
 {
+    [Filters.SessionBasedAuthorize]
     public partial class DictationController : Controller
     {
         /// <summary>
@@ -193,7 +194,7 @@ namespace CyteTro.WebAccess.Web.Controllers
                         // Paging, sorting and filtering happen here over the combined list.
                         // NewCurrentPage may differ from the page the client asked for.
                         var requestResult = dictationHelper.GetDictationPageDataWithLog(user, dictationRepository, request);
-                        Dictation[] dictations = requestResult.Dictations.Select((ISearchDictation sd) => sd.Dictation).ToArray();
+                        Dictation[] dictations = requestResult.Dictations.Select((ISearchDictation sd) => (Dictation)sd.Dictation).ToArray();
                         logger.Info("after mapping DictationCacheItem[] => Dictation[]");
 
                         var reminders = dictationHelper.GetReminders(user, dictationRepository, userInfo);
@@ -238,6 +239,30 @@ namespace CyteTro.WebAccess.Web.Controllers
             }
         }
 
+
+        /// <summary>
+        /// The real folders of the tree (those in the user's folders) at any depth: only the one
+        /// asked for when folderId names a real folder, otherwise all of them. Virtual nodes
+        /// (My Dictations, filters, archive views) are never returned.
+        /// </summary>
+        private Folder[] CollectRelevantSubfolders(string folderId, Folder[] allFolders)
+        {
+            var userFolders = OF.GetInstance<UserInformationProvider>().UserFolders;
+            bool isRealFolder = folderId != null && userFolders.ContainsKey(folderId);
+            var result = new List<Folder>();
+            void collect(Folder[] folders)
+            {
+                foreach (var folder in folders)
+                {
+                    if (userFolders.ContainsKey(folder.id) && (!isRealFolder || folder.id == folderId))
+                        result.Add(folder);
+                    if (folder.children != null)
+                        collect(folder.children);
+                }
+            }
+            collect(allFolders);
+            return result.ToArray();
+        }
 
         /// <summary>
         /// Adds one cached dictation to the combined list under its path-based key. Failures never
@@ -794,7 +819,7 @@ namespace CyteTro.WebAccess.Web.Controllers
                 // transcriptionist operation.
                 if (currentRole == UserRole.Author)
                 {
-                    if (request.requestVMType != ViewMode.DownloadDictation)
+                    if (request.requestVMType != RequestVMTypeEnum.DownloadDictation)
                     {
                         // writing to the XML file.
                         DictationFileRepositoryFactory.Build(request).WriteDictationPropertiesToXML(request);

@@ -19,6 +19,7 @@ using CyteTro.WebAccess.Web.ScriptViewModels;
 
 namespace CyteTro.WebAccess.Web.Controllers
 {
+    [Filters.SessionBasedAuthorize]
     public partial class DictationFileController : Controller
     {
         [HttpPost]

@@ -14,6 +14,7 @@ using CyteTro.Web.Common.Helpers;
 namespace CyteTro.WebAccess.Web.Controllers
 {
 	[System.Web.Mvc.SessionState(System.Web.SessionState.SessionStateBehavior.ReadOnly)]
+	[Filters.SessionBasedAuthorize]
 	public class DownloadController : Controller
 	{
 		[System.CodeDom.Compiler.GeneratedCode("T4MVC", "2.0")]

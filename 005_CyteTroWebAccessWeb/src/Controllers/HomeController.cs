@@ -66,6 +66,7 @@ namespace CyteTro.WebAccess.Web.Controllers
 		}
 
 		[HttpPost]
+		[SessionBasedAuthorize]
 		public virtual ActionResult SetLocalFileServicesPort(SetLocalFileServicesPortRequest request)
 		{
 			OF.GetInstance<UserInformationProvider>().LocalFileServicesPort = request.Port;
@@ -73,6 +74,7 @@ namespace CyteTro.WebAccess.Web.Controllers
 		}
 
 		[HttpPost]
+		[SessionBasedAuthorize]
 		public virtual JsonResult QuerySessionInfo(QuerySessionInfoRequest request)
 		{
 			using (var logger = Logger.GetLogger(MethodInfo.GetCurrentMethod(), ""))

@@ -1,5 +1,4 @@
 using Zentevik.GALNENIA.SpeechExec;
-using Zentevik.GALNENIA.SpeechExec.BackEndProxy;
 using Zentevik.GALNENIA.SpeechExec.Shared;
 
 using CyteTro.Core.Web;

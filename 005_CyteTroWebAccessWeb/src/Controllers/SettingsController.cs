@@ -11,10 +11,11 @@ using CyteTro.WebAccess.Web.ScriptViewModels;
 using CyteTro.WebAccess.Web.Resources;
 using CyteTro.Web.Common.Resources;
 using CyteTro.Service.Logic.Model;
-using static CyteTro.Service.Web.Common.Types;
+using CyteTro.Service.Web.Common.Types;
 
 namespace CyteTro.WebAccess.Web.Controllers
 {
+    [Filters.SessionBasedAuthorize]
     public partial class SettingsController : Controller
     {
         /// <summary>

@@ -21,6 +21,7 @@ namespace CyteTro.WebAccess.Web.Controllers
 {
 	[System.Web.Mvc.SessionState(System.Web.SessionState.SessionStateBehavior.ReadOnly)]
 	[System.Web.Mvc.RoutePrefix("Stream")]
+	[Filters.SessionBasedAuthorize]
 	public class StreamController : Controller
 	{
 		[System.CodeDom.Compiler.GeneratedCode("T4MVC", "2.0")]
@@ -127,15 +128,15 @@ namespace CyteTro.WebAccess.Web.Controllers
 		{
 			var audioType = audioHeaderData.Type;
 		    Stream retVal = null;
-			if (audioType == AudioType.DS2)
+			if (audioType == AudioType.Ds2)
             {
                 retVal = (new DS2Converter(fileStream, rangeFrom, response));
 			}
-			else if (audioType == AudioType.Native && audioHeaderData.IsZentevikAdpcm)
+			else if (audioType == AudioType.Wav && audioHeaderData.IsZentevikAdpcm)
 			{           
                 retVal = (new AdpcmConverter(fileStream, rangeFrom, response));
 			}
-            else if (audioType == AudioType.MP3)
+            else if (audioType == AudioType.Mp3)
             {
                 retVal = (new SeekConverter(fileStream, rangeFrom, response));
                 retVal.SetLength(sizeInBytes);
@@ -143,7 +144,7 @@ namespace CyteTro.WebAccess.Web.Controllers
                 return new FileStreamResult(retVal, "audio/mp3") { FileDownloadName = $"{jobId}.mp3" };
             }
             // In other cases, we need to be able to seek to a certain position in the file.
-            else if (audioType == AudioType.Native && audioHeaderData.IsPCM)
+            else if (audioType == AudioType.Wav && audioHeaderData.IsPCM)
             {
                 retVal = (new SeekConverter(fileStream, rangeFrom, response));
                 retVal.SetLength(sizeInBytes);
@@ -242,7 +243,7 @@ namespace CyteTro.WebAccess.Web.Controllers
 
 					systemDictationFileName = Path.ChangeExtension(tmpFileFullPath, Path.GetExtension(dictationName));
 
-					File.Move(tmpFileFullPath, systemDictationFileName);
+					System.IO.File.Move(tmpFileFullPath, systemDictationFileName);
 				}
 				catch (Exception exc)
 				{

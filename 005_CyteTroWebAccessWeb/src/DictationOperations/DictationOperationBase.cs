@@ -128,7 +128,7 @@ namespace CyteTro.WebAccess.Web.DictationOperations
 
         public bool IsTypist
         {
-            get { return _UserInfoProvider.Role == Service.Web.Common.Types.UserRole.Typist; }
+            get { return _UserInfoProvider.Role == Service.Web.Common.Types.UserRole.Transcriptionist; }
         }
 
         public DictationOperationBase(TRequest request)

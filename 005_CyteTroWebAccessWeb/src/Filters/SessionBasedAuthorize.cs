@@ -7,7 +7,6 @@ using Zentevik.GALNENIA.SpeechExec;
 using Zentevik.GALNENIA.SpeechExec.Enterprise.LicenseClient.Enum;
 using Zentevik.GALNENIA.SpeechExec.Enterprise.LicenseClient.Models;
 using CyteTro.Core.Web;
-using CyteTro.Service.Logic.DataAccess.ADIntegrationServiceProxy;
 using CyteTro.Service.Web.Common.Helpers;
 using CyteTro.Web.Common.Helpers;
 using CyteTro.Web.Common.ViewModels;

@@ -21,7 +21,6 @@ using CyteTro.WebAccess.Web.Exceptions;
 using CyteTro.WebAccess.Web.InfoProvider;
 using CyteTro.WebAccess.Web.Models;
 using CyteTro.WebAccess.Web.ScriptViewModels;
-using SpeechService.Common.Audio.Headers;
 using Web.Logging;
 
 namespace CyteTro.WebAccess.Web.Helpers
@@ -134,7 +133,7 @@ namespace CyteTro.WebAccess.Web.Helpers
 
             if (dictationFileNameHelper.IsDs2File(soundFileName))
             {
-                audioHeader.Type = AudioType.Zentevik;
+                audioHeader.Type = AudioType.Ds2;
                 return audioHeader;
             }
 

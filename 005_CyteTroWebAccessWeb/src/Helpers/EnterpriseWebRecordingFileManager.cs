@@ -4,16 +4,9 @@ using Zentevik.GALNENIA.SpeechExec.BackEnd.BackEndProxy;
 using Zentevik.GALNENIA.SpeechExec.Common.Enums;
 using Zentevik.GALNENIA.SpeechExec.Common.Utility;
 using Zentevik.GALNENIA.SpeechExec.DictController;
-using Zentevik.GALNENIA.SpeechExec.DictHelper;
-using Zentevik.GALNENIA.SpeechExec.DictStatus;
-using Zentevik.GALNENIA.SpeechExec.Language.Util;
-using Zentevik.GALNENIA.SpeechExec.Licensing.Common;
-using Zentevik.GALNENIA.SpeechExec.PortablePlayer;
 using CyteTro.Core.Web;
 using CyteTro.Service.Web.Common.Types;
-using CyteTro.WebAccess.Web.ExtensionMethod;
 using CyteTro.WebAccess.Web.InfoProvider;
-using CyteTro.WebAccess.Web.Interface;
 using CyteTro.WebAccess.Web.Models;
 using CyteTro.WebAccess.Web.Resources;
 using CyteTro.WebAccess.Web.ScriptViewModels;
@@ -718,7 +711,7 @@ namespace CyteTro.WebAccess.Web.Helpers
                 string actualDictationID = MetadataHelper.GetValue("DictationID");
                 // Done counts only for the dictation ID the caller is polling. Any other ID falls
                 // through to the default result.
-                if (fs == FinishState.Done && actualDictationID == dictationID)
+                if (fs == FinishState.Finished && actualDictationID == dictationID)
                 {
                     return new FinalizeUploadDictationResult() { IsOperationSuccessful = true, DictationName = null, NewDictationID = null };
                 }
@@ -849,6 +842,240 @@ namespace CyteTro.WebAccess.Web.Helpers
             UserInfoProvider.PlayerOpenBeginTimeUtc = UserInfoProvider.UtcNowWithTimezoneOffset;
 
             return result;
+        }
+
+        /// <summary>
+        /// Makes an existing dictation the recording in progress, so the recorder can continue it:
+        /// its audio goes behind a new 44-byte 16 kHz header into original.wav (continuing is only
+        /// offered for 16 kHz mono 16-bit PCM WAV), its XML becomes the settings file, and the
+        /// metadata keeps where it came from and when its XML was last written. Runs as a
+        /// background task; FileCopiedPoll tells when it is done.
+        /// </summary>
+        public void CopyFileToContiuneRecording(CopyFileToContiuneRecordingParams copyFileToContiuneRecordingParams)
+        {
+            Trace.LogEnter("EnterpriseWebRecordingFileManager", "CopyFileToContiuneRecording");
+
+            // There is no session in a background task, so the paths are taken from the user
+            // name, as in FinishOrSuspend.
+            UserName = copyFileToContiuneRecordingParams.DomainUserName;
+            MetadataHelper.UserName = copyFileToContiuneRecordingParams.DomainUserName;
+            string soundFilePath = copyFileToContiuneRecordingParams.sFullSoundFilePath;
+
+            try
+            {
+                string recordingFolderPath = Path.GetDirectoryName(OriginalAudioFilePath);
+                if (!DirectoryHelper.directoryExists(recordingFolderPath))
+                {
+                    DirectoryHelper.createDirectory(recordingFolderPath);
+                }
+
+                MetadataHelper.SetValue(MetadataHelper.CopiedStateMetadata, FinishState.InProgress.ToString());
+                MetadataHelper.SetValue(MetadataHelper.LastDMSessionIdMetadata, copyFileToContiuneRecordingParams.SessionID);
+                MetadataHelper.SetValue(MetadataHelper.DictationIDMetadata, Guid.NewGuid().ToString());
+                MetadataHelper.SetValue(MetadataHelper.DirectoryIDMetadata, copyFileToContiuneRecordingParams.DirectoryID);
+                MetadataHelper.SetValue(MetadataHelper.HierarchyMetadata, copyFileToContiuneRecordingParams.Hierarchy ?? "");
+                MetadataHelper.SetValue(MetadataHelper.FilenameMetadata, Path.GetFileName(soundFilePath));
+                MetadataHelper.SetValue(MetadataHelper.LastModificationDateTimeMetadata, GetLastModificationDateTime(soundFilePath));
+
+                using (FileStream soundStream = OpenFileForRead(soundFilePath))
+                {
+                    using (FileStream audioStream = new FileStream(OriginalAudioFilePath, FileMode.Create, FileAccess.Write))
+                    {
+                        byte[] header = new byte[10 * 1024];
+                        soundStream.Read(header, 0, header.Length);
+                        CyteTro.Service.Logic.Audio.WavDataPositionAndLength dataInfo = EnterpriseWebDictationFileRepository.FindWavDataChunk(header);
+
+                        OF.GetInstance<IPCMWAVHeaderWriter, PCMWAVHeaderWriter>().WriteWavHeader(audioStream, 16000);
+                        audioStream.Seek(PCMWAVHeaderWriter.HeaderSize, SeekOrigin.Begin);
+
+                        // A data size of 0 (a header written while recording) means up to the end of
+                        // the file.
+                        long dataLength = soundStream.Length - dataInfo.Position;
+                        if (dataInfo.Length > 0 && dataInfo.Length < dataLength)
+                        {
+                            dataLength = dataInfo.Length;
+                        }
+
+                        soundStream.Seek(dataInfo.Position, SeekOrigin.Begin);
+                        byte[] b = new byte[ChunkSize];
+                        while (dataLength > 0)
+                        {
+                            int readLength = soundStream.Read(b, 0, (int)Math.Min(b.Length, dataLength));
+                            if (readLength == 0)
+                            {
+                                break;
+                            }
+
+                            audioStream.Write(b, 0, readLength);
+                            dataLength -= readLength;
+                        }
+                    }
+                }
+
+                DirectoryHelper.copyFile(soundFilePath + ".xml", SettingsXmlFilePath);
+
+                MetadataHelper.SetValue(MetadataHelper.CopiedStateMetadata, FinishState.Finished.ToString());
+            }
+            catch (Exception ex)
+            {
+                Trace.LogErrorC(ex, "CopyFileToContiuneRecording");
+                // Without a complete copy there is nothing to continue: the partial files go, the
+                // dictation goes back to its suspended recording, and FileCopiedPoll reports the
+                // error.
+                foreach (string f in FilePaths)
+                {
+                    DirectoryHelper.deleteFile(f);
+                }
+
+                MetadataHelper.SetValue(MetadataHelper.FinishErrorMetadata, ex.Message);
+                MetadataHelper.SetValue(MetadataHelper.CopiedStateMetadata, FinishState.Error.ToString());
+                ReturnDictationToSuspendedRecording(soundFilePath);
+            }
+        }
+
+        /// <summary>
+        /// True once CopyFileToContiuneRecording is done. A failed copy throws with its error, once;
+        /// its metadata is then cleared.
+        /// </summary>
+        public bool FileCopiedPoll()
+        {
+            Trace.LogEnter("EnterpriseWebRecordingFileManager", "FileCopiedPoll");
+
+            var copiedState = MetadataHelper.GetValue(MetadataHelper.CopiedStateMetadata);
+            if (copiedState == FinishState.Error.ToString())
+            {
+                var error = MetadataHelper.GetValue(MetadataHelper.FinishErrorMetadata);
+                DeleteRecodingMetadata();
+                throw new Exception("Copy failed with error: " + error);
+            }
+
+            return copiedState == FinishState.Finished.ToString();
+        }
+
+        /// <summary>
+        /// Finishes a continued recording that stopped for a decision (the dictation was changed
+        /// or removed meanwhile) as a new dictation in the same folder, under the given name and
+        /// with the state chosen at the first finish.
+        /// </summary>
+        public void FinishAsNewDictation(FinishOrSuspendParams finishOrSuspendParams, IRecordingInformationManager recordingInformationManager)
+        {
+            Trace.LogEnter("EnterpriseWebRecordingFileManager", "FinishAsNewDictation");
+
+            FinishIntoDictationFolder(finishOrSuspendParams, recordingInformationManager, finishOrSuspendParams.NewDictationName);
+        }
+
+        /// <summary>
+        /// Finish of a continued recording: the complete audio and the settings go back to the
+        /// folder the dictation was copied from. Without newDictationName they replace the
+        /// dictation, unless it was changed or removed since the copy; then FinishState becomes
+        /// DecisionNeeded and the chosen state is kept for FinishAsNewDictation. With
+        /// newDictationName they become a new dictation of that name.
+        /// </summary>
+        protected void FinishIntoDictationFolder(FinishOrSuspendParams finishOrSuspendParams, IRecordingInformationManager recordingInformationManager, string newDictationName)
+        {
+            Trace.LogEnter("EnterpriseWebRecordingFileManager", "FinishIntoDictationFolder");
+
+            try
+            {
+                UserName = finishOrSuspendParams.DomainUserName;
+                MetadataHelper.UserName = finishOrSuspendParams.DomainUserName;
+
+                UserFolderWithAdditionalInfo dictationFolder;
+                if (!finishOrSuspendParams.UserFolders.TryGetValue(MetadataHelper.GetValue(MetadataHelper.DirectoryIDMetadata) ?? "", out dictationFolder)
+                    || !dictationFolder.FolderPathAvailable)
+                {
+                    throw new InvalidDataException();
+                }
+
+                string dictationFolderPath = Path.Combine(dictationFolder.ResolvedPath, MetadataHelper.GetValue(MetadataHelper.HierarchyMetadata) ?? "");
+                bool isNew = newDictationName != null;
+                if (isNew)
+                {
+                    finishOrSuspendParams.DictationState = (enDictationState)Enum.Parse(typeof(enDictationState), MetadataHelper.GetValue(MetadataHelper.DictationStateMetadata));
+                    MetadataHelper.SetValue(MetadataHelper.FilenameMetadata, WithWavExtension(newDictationName));
+                }
+
+                MetadataHelper.SetValue("FinishState", FinishState.InProgress.ToString());
+                MetadataHelper.SetValue("FinishStartTimeUtc", DateTime.UtcNow.ToString("u"));
+
+                var dictationFileName = MetadataHelper.GetValue("Filename");
+                if (!isNew && IsDictationChangedSinceCopy(Path.Combine(dictationFolderPath, dictationFileName)))
+                {
+                    MetadataHelper.SetValue(MetadataHelper.DictationStateMetadata, finishOrSuspendParams.DictationState.ToString());
+                    MetadataHelper.SetValue("FinishState", FinishState.DecisionNeeded.ToString());
+                    return;
+                }
+
+                FileStream appendStream = null;
+                SortedList<long, ChunkInfo> chunks = null;
+                if (DirectoryHelper.CommonFastFileExists(AppendFilePath, FileExistsCheckMethod.DirectoryFileTypeSearch))
+                {
+                    chunks = ReadChunks();
+                    appendStream = OpenFileForRead(AppendFilePath);
+                }
+
+                int dictationLength = WriteCompleteAudioFile(appendStream, chunks);
+
+                if (appendStream != null)
+                {
+                    appendStream.Dispose();
+                }
+
+                string tempAudioFilePath = CopyDictationToFinishedFolderWithTempName(dictationFolderPath, finishOrSuspendParams.DomainUserName, recordingInformationManager);
+                UpdateDictationPropertiesOfCompletedFile(dictationLength, tempAudioFilePath + ".xml", recordingInformationManager, finishOrSuspendParams);
+                RenameDictationToFinalName(dictationFolderPath, dictationFileName, tempAudioFilePath, isNew);
+                SendDictationToBackEnd(dictationFolderPath, recordingInformationManager, finishOrSuspendParams);
+                DeleteRecordingData();
+            }
+            catch (Exception ex)
+            {
+                Trace.LogErrorC(ex, "FinishIntoDictationFolder");
+                if (DirectoryHelper.CommonFastFileExists(OriginalAudioFilePath, FileExistsCheckMethod.DirectoryFileTypeSearch))
+                {
+                    MetadataHelper.SetValue("FinishError", ex.Message);
+                    MetadataHelper.SetValue("FinishState", FinishState.Error.ToString());
+                }
+            }
+        }
+
+        /// <summary>
+        /// True when the dictation is gone or its XML was written after CopyFileToContiuneRecording.
+        /// </summary>
+        protected bool IsDictationChangedSinceCopy(string dictationFilePath)
+        {
+            return !DirectoryHelper.CommonFastFileExists(dictationFilePath)
+                || GetLastModificationDateTime(dictationFilePath) != MetadataHelper.GetValue(MetadataHelper.LastModificationDateTimeMetadata);
+        }
+
+        private static string GetLastModificationDateTime(string dictationFilePath)
+        {
+            return File.GetLastWriteTimeUtc(dictationFilePath + ".xml").ToString("o", System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// CopyFileToContiuneRecording is started after the dictation was set to RECORDING;
+        /// continuing is only offered for a suspended recording, so that is the state to go back to.
+        /// </summary>
+        protected void ReturnDictationToSuspendedRecording(string dictationFilePath)
+        {
+            try
+            {
+                IDictationProperty dictationProperty = OF.GetInstance<DictationPropertyControl>().GetDictationProperty(dictationFilePath);
+                dictationProperty.State = enDictationState.RECORDING_SUSPENDED;
+                dictationProperty.SaveDictationProperties();
+            }
+            catch (Exception ex)
+            {
+                Trace.LogError(ex);
+            }
+        }
+
+        /// <summary>
+        /// The name with ".wav" added when it does not end in it; recordings are always WAV.
+        /// </summary>
+        internal static string WithWavExtension(string dictationFileName)
+        {
+            return dictationFileName.EndsWith(".wav", StringComparison.OrdinalIgnoreCase) ? dictationFileName : dictationFileName + ".wav";
         }
     }
 

@@ -13,7 +13,6 @@ using CyteTro.WebAccess.Web.ScriptViewModels;
 using CyteTro.WebAccess.Web.Resources;
 using DranoNor.WebDrive.WebDriveServerLogic.Exceptions.DictationExceptions;
 using DranoNor.WebDrive.WebDriveServerLogic.Exceptions.SubscriptionExceptions;
-using SpeechService.Common.Session;
 using SpeechService.Common.Exceptions;
 
 namespace CyteTro.WebAccess.Web.Helpers

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Zentevik.GALNENIA.SpeechExec.DictController;
-using Zentevik.GALNENIA.SpeechExec.Trace;
+using Trace = Zentevik.GALNENIA.SpeechExec.Trace;
 using CyteTro.Core.Web;
 using CyteTro.Service.Logic;
 using CyteTro.Service.Logic.DataAccess;

@@ -1,4 +1,3 @@
-using Zentevik.GALNENIA.SpeechExec.IO;
 using CyteTro.WebAccess.Web.ScriptViewModels;
 
 namespace CyteTro.WebAccess.Web.Helpers

@@ -1,4 +1,3 @@
-using Zentevik.GALNENIA.SpeechExec.IO;
 using CyteTro.Service.Logic.Audio;
 using CyteTro.WebAccess.Web.ScriptViewModels;
 using System;

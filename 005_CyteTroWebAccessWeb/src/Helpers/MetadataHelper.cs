@@ -4,7 +4,7 @@ using System.Xml;
 using System.Xml.XPath;
 using Zentevik.GALNENIA.SpeechExec.Common.Utility;
 using Zentevik.GALNENIA.SpeechExec.Core.Extensions;
-using Zentevik.GALNENIA.SpeechExec.Trace;
+using Trace = Zentevik.GALNENIA.SpeechExec.Trace;
 using CyteTro.Core.Web;
 using CyteTro.WebAccess.Web.InfoProvider;
 

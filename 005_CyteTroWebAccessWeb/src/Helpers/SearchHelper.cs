@@ -85,7 +85,7 @@ namespace CyteTro.WebAccess.Web.Helpers
 
 		public bool IsArchive(GetDictationPageRequest r)
 		{
-			return r.FilteredView == FilteredView.ArchiveLast2Days || r.FilteredView == FilteredView.ArchiveLastWeek || r.FilteredView == FilteredView.ArchiveAll;
+			return r.FilteredView == FilteredView.ArchiveLastTwoDays || r.FilteredView == FilteredView.ArchiveLastWeek || r.FilteredView == FilteredView.ArchiveAll;
 		}
 
 		/// <summary>
@@ -186,7 +186,7 @@ namespace CyteTro.WebAccess.Web.Helpers
 				var r = queryParams.Request;
 				var c = queryParams.Context;
 
-				switch (r?.FilteredView ?? FilteredView.NotSet)
+				switch (r?.FilteredView ?? FilteredView.None)
 				{
 					case FilteredView.Finished:
 						{
@@ -205,7 +205,7 @@ namespace CyteTro.WebAccess.Web.Helpers
 							dictations = FilterSuspended(queryParams);
 							break;
 						}
-					case FilteredView.ArchiveLast2Days:
+					case FilteredView.ArchiveLastTwoDays:
 						{
 							dictations = ArchiveLast2Days(queryParams);
 							break;

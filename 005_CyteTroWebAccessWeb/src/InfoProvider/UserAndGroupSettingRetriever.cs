@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using Zentevik.GALNENIA.SpeechExec.Common.Constants;
 using Zentevik.GALNENIA.SpeechExec.Common.GroupSettings;
 using Zentevik.GALNENIA.SpeechExec.Common.IDs;
 using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings;
-using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings.SettingItems;
 using Zentevik.GALNENIA.SpeechExec.Common.UserSettings;
 using Zentevik.GALNENIA.SpeechExec.Common.Utility;
 using Zentevik.GALNENIA.SpeechExec.Shared;
@@ -145,10 +143,10 @@ namespace CyteTro.WebAccess.Web.InfoProvider
 			}
 			try
 			{
-				// Transcriber is the web role mapped from the Author role, so it gets the author
-				// folder types. Typists get the transcription folder types. Both get generic
+				// Authors get the author folder types. Transcriptionists get the transcription
+				// folder types. Both get generic
 				// folders.
-				if (userSettingForSession.Role == CyteTro.Service.Web.Common.Types.UserRole.Transcriber)
+				if (userSettingForSession.Role == CyteTro.Service.Web.Common.Types.UserRole.Author)
 				{
 					
 					userSettingForSession.AddFoldersWithResolvedPathToUserFolders(GetUserFoldersByType(_UserSettings, FolderType.AUTH_FINISH_FOLDER));
@@ -192,7 +190,7 @@ namespace CyteTro.WebAccess.Web.InfoProvider
 			
 			// Each setting is parsed in its own try block so a missing or malformed value leaves
 			// only that property at its default.
-			if (userSettingForSession.Role == CyteTro.Service.Web.Common.Types.UserRole.Typist)
+			if (userSettingForSession.Role == CyteTro.Service.Web.Common.Types.UserRole.Transcriptionist)
 			{
 				try
 				{
@@ -233,7 +231,7 @@ namespace CyteTro.WebAccess.Web.InfoProvider
 			catch
 			{
 			}
-			if (userSettingForSession.Role == CyteTro.Service.Web.Common.Types.UserRole.Typist)
+			if (userSettingForSession.Role == CyteTro.Service.Web.Common.Types.UserRole.Transcriptionist)
 			{
 				try
 				{
@@ -256,9 +254,9 @@ namespace CyteTro.WebAccess.Web.InfoProvider
 			switch (seeRole)
 			{
 			case enWorklistUserRoleEnum.Author:
-				return CyteTro.Service.Web.Common.Types.UserRole.Transcriber;
+				return CyteTro.Service.Web.Common.Types.UserRole.Author;
 			case enWorklistUserRoleEnum.Typist:
-				return CyteTro.Service.Web.Common.Types.UserRole.Typist;
+				return CyteTro.Service.Web.Common.Types.UserRole.Transcriptionist;
 			// Only Author and Typist are mapped; any other role throws.
 			default:
 				throw new Exception("Not supported user role!");

@@ -20,16 +20,16 @@ namespace CyteTro.WebAccess.Web.InfoProvider
     
     /// <summary>
     /// Maps the web role back to the back-end role, the reverse of the mapping in
-    /// UserAndGroupSettingRetriever. Transcriber becomes Author and Typist stays Typist.
+    /// UserAndGroupSettingRetriever. Author stays Author and Transcriptionist becomes Typist.
     /// </summary>
     public WebAccessUserDescriptor(string userName, UserRole role)
     {
       UserName = userName;
-      if (role == UserRole.Transcriber)
+      if (role == UserRole.Author)
       {
         Role = enWorklistUserRoleEnum.Author;
       }
-      else if (role == UserRole.Typist)
+      else if (role == UserRole.Transcriptionist)
       {
         Role = enWorklistUserRoleEnum.Typist;
       }

@@ -172,4 +172,156 @@ namespace Links
         }
     }
 }
+namespace Links
+{
+    [System.CodeDom.Compiler.GeneratedCode("T4MVC", "2.0"), System.Diagnostics.DebuggerNonUserCode]
+    public static class Content
+    {
+        const string URLPATH = "~/Content";
+
+        public static string Url()
+        {
+            return T4MVCHelpers.ProcessVirtualPath(URLPATH);
+        }
+
+        public static string Url(string fileName)
+        {
+            return T4MVCHelpers.ProcessVirtualPath(URLPATH + "/" + fileName);
+        }
+
+        [System.CodeDom.Compiler.GeneratedCode("T4MVC", "2.0"), System.Diagnostics.DebuggerNonUserCode]
+        public static class images
+        {
+            const string URLPATH = "~/Content/images";
+
+            public static string Url()
+            {
+                return T4MVCHelpers.ProcessVirtualPath(URLPATH);
+            }
+
+            public static string Url(string fileName)
+            {
+                return T4MVCHelpers.ProcessVirtualPath(URLPATH + "/" + fileName);
+            }
+
+            [System.CodeDom.Compiler.GeneratedCode("T4MVC", "2.0"), System.Diagnostics.DebuggerNonUserCode]
+            public static class Player
+            {
+                const string URLPATH = "~/Content/images/Player";
+
+                public static string Url()
+                {
+                    return T4MVCHelpers.ProcessVirtualPath(URLPATH);
+                }
+
+                public static string Url(string fileName)
+                {
+                    return T4MVCHelpers.ProcessVirtualPath(URLPATH + "/" + fileName);
+                }
+
+                public static readonly string close_png = Url("close.png");
+                public static readonly string ffwd_png = Url("ffwd.png");
+                public static readonly string finish_png = Url("finish.png");
+                public static readonly string jump_to_begin_png = Url("jump_to_begin.png");
+                public static readonly string jump_to_end_png = Url("jump_to_end.png");
+                public static readonly string properties_png = Url("properties.png");
+                public static readonly string rate_png = Url("rate.png");
+                public static readonly string rec_mode_append_png = Url("rec_mode_append.png");
+                public static readonly string rec_mode_insert_png = Url("rec_mode_insert.png");
+                public static readonly string rec_mode_overwrite_png = Url("rec_mode_overwrite.png");
+                public static readonly string rew_png = Url("rew.png");
+                public static readonly string save_as_draft_png = Url("save_as_draft.png");
+                public static readonly string suspend_png = Url("suspend.png");
+                public static readonly string volume_png = Url("volume.png");
+            }
+            [System.CodeDom.Compiler.GeneratedCode("T4MVC", "2.0"), System.Diagnostics.DebuggerNonUserCode]
+            public static class Toolbar
+            {
+                const string URLPATH = "~/Content/images/Toolbar";
+
+                public static string Url()
+                {
+                    return T4MVCHelpers.ProcessVirtualPath(URLPATH);
+                }
+
+                public static string Url(string fileName)
+                {
+                    return T4MVCHelpers.ProcessVirtualPath(URLPATH + "/" + fileName);
+                }
+
+                public static readonly string assign_priority_png = Url("assign_priority.png");
+                public static readonly string delete_file_png = Url("delete_file.png");
+                public static readonly string download_file_png = Url("download_file.png");
+                public static readonly string help_png = Url("help.png");
+                public static readonly string more_png = Url("more.png");
+                public static readonly string notifications_png = Url("notifications.png");
+                public static readonly string recall_from_ts_png = Url("recall_from_ts.png");
+                public static readonly string record_toolbar_png = Url("record_toolbar.png");
+                public static readonly string recovery_png = Url("recovery.png");
+                public static readonly string refresh_png = Url("refresh.png");
+                public static readonly string remove_priority_png = Url("remove_priority.png");
+                public static readonly string search_png = Url("search.png");
+                public static readonly string search_close_png = Url("search_close.png");
+                public static readonly string send_for_sr_png = Url("send_for_sr.png");
+                public static readonly string send_for_ts_png = Url("send_for_ts.png");
+                public static readonly string settings_png = Url("settings.png");
+                public static readonly string upload_png = Url("upload.png");
+            }
+        }
+    }
+}
+
+namespace T4MVC
+{
+    [System.CodeDom.Compiler.GeneratedCode("T4MVC", "2.0"), System.Diagnostics.DebuggerNonUserCode]
+    public class Dummy
+    {
+        private Dummy() { }
+        public static Dummy Instance = new Dummy();
+    }
+
+    [System.CodeDom.Compiler.GeneratedCode("T4MVC", "2.0"), System.Diagnostics.DebuggerNonUserCode]
+    public class CommonController
+    {
+    }
+
+    [System.CodeDom.Compiler.GeneratedCode("T4MVC", "2.0"), System.Diagnostics.DebuggerNonUserCode]
+    public class SharedController
+    {
+        static readonly ViewsClass s_views = new ViewsClass();
+        public ViewsClass Views { get { return s_views; } }
+        [System.CodeDom.Compiler.GeneratedCode("T4MVC", "2.0"), System.Diagnostics.DebuggerNonUserCode]
+        public class ViewsClass
+        {
+            static readonly _ViewNamesClass s_ViewNames = new _ViewNamesClass();
+            public _ViewNamesClass ViewNames { get { return s_ViewNames; } }
+            public class _ViewNamesClass
+            {
+                public readonly string Error = "Error";
+            }
+            public readonly string Error = "~/Views/Shared/Error.cshtml";
+            static readonly _ControlsClass s_Controls = new _ControlsClass();
+            public _ControlsClass Controls { get { return s_Controls; } }
+            [System.CodeDom.Compiler.GeneratedCode("T4MVC", "2.0"), System.Diagnostics.DebuggerNonUserCode]
+            public partial class _ControlsClass
+            {
+                public readonly string _ChangeDictationPropertiesForm = "~/Views/Shared/Controls/_ChangeDictationPropertiesForm.cshtml";
+                public readonly string _ChangeDictationStateForm = "~/Views/Shared/Controls/_ChangeDictationStateForm.cshtml";
+                public readonly string _ColumnHeaders = "~/Views/Shared/Controls/_ColumnHeaders.cshtml";
+                public readonly string _FinishSuspendForm = "~/Views/Shared/Controls/_FinishSuspendForm.cshtml";
+                public readonly string _FolderPanel = "~/Views/Shared/Controls/_FolderPanel.cshtml";
+                public readonly string _LocalServiceMissingForm = "~/Views/Shared/Controls/_LocalServiceMissingForm.cshtml";
+                public readonly string _NotificationSettingsForm = "~/Views/Shared/Controls/_NotificationSettingsForm.cshtml";
+                public readonly string _Player = "~/Views/Shared/Controls/_Player.cshtml";
+                public readonly string _RequestNewDictationFileName = "~/Views/Shared/Controls/_RequestNewDictationFileName.cshtml";
+                public readonly string _SearchPanel = "~/Views/Shared/Controls/_SearchPanel.cshtml";
+                public readonly string _SRLanguageForm = "~/Views/Shared/Controls/_SRLanguageForm.cshtml";
+                public readonly string _Toolbar = "~/Views/Shared/Controls/_Toolbar.cshtml";
+                public readonly string _TSNumberOfSpeakersForm = "~/Views/Shared/Controls/_TSNumberOfSpeakersForm.cshtml";
+                public readonly string _UploadForm = "~/Views/Shared/Controls/_UploadForm.cshtml";
+                public readonly string _WorklistArea = "~/Views/Shared/Controls/_WorklistArea.cshtml";
+            }
+        }
+    }
+}
 #pragma warning restore 1591

@@ -1,4 +1,3 @@
-using PSP.SpeechExec.Internal.Extensions;
 using CyteTro.Web.Common.Helpers;
 namespace CyteTro.WebAccess.Web.Resources
 {

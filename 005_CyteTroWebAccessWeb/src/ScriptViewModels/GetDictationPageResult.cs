@@ -1,5 +1,4 @@
 using CyteTro.Web.Common.ViewModels;
-using CyteTro.Service.Logic.Model.Folders;
 using CyteTro.WebAccess.Web.ScriptViewModels.Folders;
 using FolderGroup = CyteTro.WebAccess.Web.ScriptViewModels.Folders.FolderGroup;
 

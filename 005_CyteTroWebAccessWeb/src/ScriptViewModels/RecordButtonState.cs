@@ -7,6 +7,8 @@ namespace CyteTro.WebAccess.Web.ScriptViewModels
         /// </summary>
         Record,
         Recovery,
-        Unavailable
+        Unavailable,
+        BelongsToTranscriptionist,
+        NoRecordingDeviceConfigured
     }
 }

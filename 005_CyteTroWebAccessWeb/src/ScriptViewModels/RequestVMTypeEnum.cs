@@ -8,6 +8,7 @@ namespace CyteTro.WebAccess.Web.ScriptViewModels
         Player = 0,
         Recorder = 1,
         GoogleSR = 2,
-        RecordingContinue = 3
+        RecordingContinue = 3,
+        DownloadDictation = 4
     };
 }

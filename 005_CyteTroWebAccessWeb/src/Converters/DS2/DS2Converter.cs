@@ -1,7 +1,6 @@
 using System.IO;
 using System.Web;
 using CyteTro.Service.Logic.Audio;
-using CyteTro.WebAccess.Web.Audio.DS2;
 
 namespace CyteTro.WebAccess.Web.Converters.DS2
 {

@@ -7,6 +7,7 @@ namespace CyteTro.WebAccess.Web.ScriptViewModels.Folders
         /// </summary>
         ReadyForDisplay = 0,
         BeingRefreshed = 1,
-        NotAvailable = 2
+        NotAvailable = 2,
+        NotReadyForDisplay = 3
     }
 }

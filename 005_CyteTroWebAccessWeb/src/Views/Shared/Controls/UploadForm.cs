@@ -72,8 +72,6 @@ namespace CyteTro.WebAccess.Web.Views.Shared.Controls
     using System.Security.Principal;
     using System.ServiceModel;
     using System.Web;
-    using System.Web.Http;
-    using System.Web.Http.Validation;
     using System.Web.Caching;
     using System.Web.DynamicData;
     using System.Web.Globalization;
@@ -82,31 +80,14 @@ namespace CyteTro.WebAccess.Web.Views.Shared.Controls
     using System.Web.Mvc.Ajax;
     using System.Web.Mvc.Async;
     using System.Web.Mvc.Html;
-    using System.Web.Optimization;
     using System.Web.Routing;
     using System.Web.Script.Serialization;
     using System.Web.SessionState;
     using System.Web.Security;
     using System.Web.UI;
     using System.Web.UI.WebControls;
-    using ICSharpCode.SharpZipLib.Zip;
-    using ICSharpCode.SharpZipLib.Checksums;
     using Newtonsoft.Json;
-    using GALNENIA.SpeechExec.BackEndProxy;
-    using GALNENIA.SpeechExec.BackEndProxy.Proxies;
-    using GALNENIA.SpeechExec.Common;
-    using GALNENIA.SpeechExec.Dictcontroller;
-    using GALNENIA.SpeechExec.Dictcontroller.ServiceReference;
-    using GALNENIA.SpeechExec.EventLogger;
-    using GALNENIA.SpeechExec.Interface;
-    using GALNENIA.SpeechExec.Internal;
-    using GALNENIA.SpeechExec.Internal.ServiceReference;
-    using GALNENIA.SpeechExec.LightWorkflowURModels.DTO;
-    using GALNENIA.SpeechExec.LightWorkflowURModels.Enums;
-    using GALNENIA.SpeechExec.Shared;
-    using GALNENIA.SpeechExec.Synchronizer;
     using RazorGenerator.Mvc;
-    using GALNENIA.SpeechExec.WorkflowDB.ModelNames;
     
     #line 1 "..\..\Views\Shared\Controls\_UploadForm.cshtml"
     using CyteTro.WebAccess.Web.Models;

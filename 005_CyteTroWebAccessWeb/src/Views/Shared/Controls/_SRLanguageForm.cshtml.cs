@@ -6,7 +6,6 @@ namespace CyteTro.WebAccess.Web.Views.Shared.Controls
     using System.Web.Mvc;
     using System.Web.Mvc.Ajax;
     using System.Web.Mvc.Html;
-    using System.Web.Optimization;
     using System.Web.Routing;
     using CyteTro.WebAccess.Web;
 

@@ -4,7 +4,6 @@ using System;
 using Zentevik.GALNENIA.SpeechExec;
 using Zentevik.GALNENIA.SpeechExec.Internal.Logging;
 using Zentevik.GALNENIA.SpeechExec.Internal.ExceptionManagement;
-using Zentevik.GALNENIA.SpeechExec.Internal.SELogging;
 using Zentevik.GALNENIA.SpeechExec.Internal;
 
 using System.Reflection;
@@ -296,6 +295,11 @@ namespace Zentevik.GALNENIA.SpeechExec
 				// Logging failures are swallowed so that tracing never breaks the traced call.
 				try { ModuleLogger.Debug(ClassName + "." + functionName + "(" + loggedParameterInfo + ")"); } catch { }
 			}
+		}
+
+		internal static void LogEnter([CallerMemberName] string functionName = "")
+		{
+			LogEnterC(functionName: functionName);
 		}
 
 		internal static void LogEnter(string ClassName, string functionName)

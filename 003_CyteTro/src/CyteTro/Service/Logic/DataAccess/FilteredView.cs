@@ -25,18 +25,18 @@ namespace CyteTro.Service.Logic.DataAccess
     /// <summary>
     /// Returns all Recordings including Wait, Deleted and every other state
     /// </summary>
-    Archive = 5,
+    Archived = 5,
     FilterPending = 7,
     FilterFinished = 8,
     FilterSuspended = 11,
     /// <summary>
     /// Add for frontend limited in Frame-Grid
     /// </summary>
-    Generic = 12,
+    GenericVirtual = 12,
     /// <summary>
     /// Archive view for results limitted to the last two days
     /// </summary>
-    ArchiveLast2Days = 13,
+    ArchiveLastTwoDays = 13,
     /// <summary>
     /// Archive view for results limitted to the last week
     /// </summary>
@@ -49,5 +49,7 @@ namespace CyteTro.Service.Logic.DataAccess
     /// Helper Enum for Detecting the right stored Procedure for the query
     /// </summary>
     ArchiveSubfolder = 16,
+    Root = 17,
+    Filter = 18,
   }
 }

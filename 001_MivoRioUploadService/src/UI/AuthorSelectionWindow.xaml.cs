@@ -1,0 +1,12 @@
+namespace MivoRio.UploadService.UI
+{
+    using MivoRio.UploadService.Lib;
+
+    public partial class AuthorSelectionWindow : WindowBase
+    {
+        public AuthorSelectionWindow()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace MivoRio.UploadService.UI
+{
+    using MivoRio.UploadService.Lib;
+
+    public partial class SettingsWindow : WindowBase
+    {
+        public SettingsWindow()
+        {
+            InitializeComponent();
+        }
+    }
+}
