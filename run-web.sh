@@ -85,8 +85,15 @@ http {
 	client_max_body_size 100m;
 	server {
 		listen 127.0.0.1:8080;
-		# fastcgi-mono-server takes "/" for the folder's index.html; the app's default route is Home/Index.
-		location = / { rewrite ^ /Home/Index last; }
+		# fastcgi-mono-server would take "/" for the folder's index.html: send it as the default route, Home/Index.
+		location = / {
+			rewrite ^ /Home/Index break;
+			include /etc/nginx/fastcgi_params;
+			fastcgi_param REQUEST_URI \$uri\$is_args\$args;
+			fastcgi_param PATH_INFO "";
+			fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
+			fastcgi_pass 127.0.0.1:9000;
+		}
 		location / {
 			include /etc/nginx/fastcgi_params;
 			fastcgi_param PATH_INFO "";

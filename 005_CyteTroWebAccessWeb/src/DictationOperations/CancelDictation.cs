@@ -8,7 +8,8 @@ namespace CyteTro.WebAccess.Web.DictationOperations
     /// <summary>
     /// Cancels the user's check-out of a dictation (closing the player or the properties dialog
     /// without finishing): the state and last user that the cancelable operation recorded in the
-    /// user information provider are written back. Without a recorded check-out nothing changes.
+    /// user information provider are written back. A dictation that this user does not hold in a
+    /// checked-out state (TranscriptionInProgress or TSEditInProgress) is left as it is.
     /// </summary>
     public class CancelDictation : DictationOperationBase<CancelDictationRequest, EditDictationResult>
     {

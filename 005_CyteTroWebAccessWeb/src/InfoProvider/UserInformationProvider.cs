@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Web;
 using System.Web.SessionState;
+using CyteTro.Core.Web;
 using CyteTro.Service.Web.Common.Types;
 using CyteTro.Web.Common.Helpers;
 using CyteTro.WebAccess.Web.Helpers;
@@ -17,9 +18,9 @@ namespace CyteTro.WebAccess.Web.InfoProvider
 {
     /// <summary>
     /// The state of the logged-in user. A new instance is made wherever it is needed, so it keeps
-    /// nothing itself: every member reads and writes the ASP.NET session of the request that made
-    /// the instance, each under its own key (the member's name). Without a session the members
-    /// read as their defaults and writing throws.
+    /// nothing itself: the members read and write the ASP.NET session of the request that made the
+    /// instance, each under its own key (the member's name). Without a session they read as their
+    /// defaults and writing throws. Only the recording and history folders come from the settings.
     /// </summary>
     public class UserInformationProvider
     {
@@ -90,12 +91,13 @@ namespace CyteTro.WebAccess.Web.InfoProvider
         }
 
         /// <summary>
-        /// Folder that holds each user's web recording in progress, in a subfolder per user.
+        /// Folder that holds each user's web recording in progress, in a subfolder per user. It and
+        /// the history folder are the same for all users: they come from the settings, not from the
+        /// session, so they can be read without one.
         /// </summary>
         public string RecordingRootPath
         {
-            get { return Get<string>(nameof(RecordingRootPath)); }
-            set { Set(nameof(RecordingRootPath), value); }
+            get { return Path.Combine(OF.GetInstance<WebAccessConfigurationSettings>().ProgramDataDirectory, "Recordings"); }
         }
 
         public string RecordingRootPathForUser
@@ -105,8 +107,7 @@ namespace CyteTro.WebAccess.Web.InfoProvider
 
         public string DictationHistoryPath
         {
-            get { return Get<string>(nameof(DictationHistoryPath)); }
-            set { Set(nameof(DictationHistoryPath), value); }
+            get { return Path.Combine(OF.GetInstance<WebAccessConfigurationSettings>().ProgramDataDirectory, "History"); }
         }
 
         public bool IsSpeechServiceEnabled

@@ -58,7 +58,6 @@ namespace CyteTro.WebAccess.Web.Managers.Login
         {
             Trace.LogEnter(nameof(LoginManager), nameof(StoreSettingsInSession));
 
-            WebAccessConfigurationSettings config = OF.GetInstance<WebAccessConfigurationSettings>();
             UserInformationProvider userInfo = OF.GetInstance<UserInformationProvider>();
 
             userInfo.UserID = windowsUserName;
@@ -74,8 +73,6 @@ namespace CyteTro.WebAccess.Web.Managers.Login
             userInfo.SRIsEnabled = settings.IsSpeechRecognitionEnabled;
             userInfo.AllowedSRLanguages = settings.AllowedSRLanguages;
             userInfo.MoveDictationsToArchive = settings.MoveDictationsToArchiveWhenFinishTranscription;
-            userInfo.RecordingRootPath = Path.Combine(config.ProgramDataDirectory, "Recordings");
-            userInfo.DictationHistoryPath = Path.Combine(config.ProgramDataDirectory, "History");
 
             CreateUserFolders(userInfo);
         }
