@@ -17,6 +17,9 @@ using WindowsSignIn;
 using Zentevik.GALNENIA.SpeechExec.BackEnd.BackEndProxy;
 using Zentevik.GALNENIA.SpeechExec.Shared;
 
+// The web tests share the app-wide registrations (OF) and HttpContext.Current, as requests of one site do.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Enterprise.Tests
 {
 	/// <summary>

@@ -132,8 +132,6 @@ namespace CyteTro.WebAccess.Web.CacheManagement
         {
             Trace.LogEnter("DictationCacheManager", "StartAddDictationsToCache", "folderPath: {0}", folderPath);
 
-            folderPath = CleanFolderPath(folderPath);
-
             // The task is created unstarted and is only started below if no refresh is already
             // running, so a caller may get back a task that never runs.
             var refreshCacheTask = new Task(() =>
@@ -156,7 +154,7 @@ namespace CyteTro.WebAccess.Web.CacheManagement
             FolderCacheItem folderCacheItem = null;
             // Check and set are separate steps, so two callers arriving together can both see a
             // state other than BeingRefreshed and start two refreshes.
-            if (!_cache.TryGetValue(folderPath, out folderCacheItem) || folderCacheItem.FolderAccessibleState != FolderAccessibleState.BeingRefreshed)
+            if (!_cache.TryGetValue(CleanFolderPath(folderPath), out folderCacheItem) || folderCacheItem.FolderAccessibleState != FolderAccessibleState.BeingRefreshed)
             {
                 AddOrUpdateFolderCacheItem(folderPath, FolderAccessibleState.BeingRefreshed);
 
@@ -324,6 +322,10 @@ namespace CyteTro.WebAccess.Web.CacheManagement
         {
             Trace.LogEnter("DictationCacheManager", "AddOrUpdateFolderCacheItem", "folderPath: {0}, newState: {1}", folderPath, newState);
 
+            // The scan reads the disk with the path as given (case matters on some file systems);
+            // the cache is keyed by the cleaned path.
+            folderPath = CleanFolderPath(folderPath);
+
             // The update replaces the folder object but carries over the same inner dictionary, so
             // items added concurrently through the old reference are kept. LastChangedDateTimeUtc
             // is only set on update, not on first insert.
@@ -390,7 +392,7 @@ namespace CyteTro.WebAccess.Web.CacheManagement
                 // Hierarchy is the directory relative to the cached folder. Path casing is
                 // irrelevant because only the length of the cleaned folder path is removed. A null
                 // or shorter directory throws, and hierarchy is then left empty.
-                hierarchy = dictFolderPath.Remove(0, folderPath.Length).Trim('\\');
+                hierarchy = dictFolderPath.Remove(0, folderPath.Length).Trim('\\', '/');
             }
             catch
             {

@@ -242,13 +242,16 @@ namespace CyteTro.WebAccess.Web.Controllers
 
         /// <summary>
         /// The real folders of the tree (those in the user's folders) at any depth: only the one
-        /// asked for when folderId names a real folder, otherwise all of them. Virtual nodes
-        /// (My Dictations, filters, archive views) are never returned.
+        /// asked for when folderId names a real folder, otherwise all of them (for an archive view,
+        /// all archive folders). Virtual nodes (My Dictations, filters, archive views) are never
+        /// returned.
         /// </summary>
         private Folder[] CollectRelevantSubfolders(string folderId, Folder[] allFolders)
         {
             var userFolders = OF.GetInstance<UserInformationProvider>().UserFolders;
             bool isRealFolder = folderId != null && userFolders.ContainsKey(folderId);
+            if (new[] { FolderHelper.ArchiveFolderLast2Days, FolderHelper.ArchiveFolderLastWeek, FolderHelper.ArchiveFolderAll }.Contains(folderId))
+                allFolders = allFolders.Where(f => f.id == FolderHelper.FolderIdArchive).ToArray();
             var result = new List<Folder>();
             void collect(Folder[] folders)
             {

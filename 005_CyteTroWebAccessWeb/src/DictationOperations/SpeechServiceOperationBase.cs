@@ -98,6 +98,8 @@ namespace CyteTro.WebAccess.Web.DictationOperations
                         }
                     }
 
+                    // The response is closed so its connection goes back to the pool.
+                    resp?.Close();
                     // The rethrow reaches Execute, which reads the updated _ErrorCode through the
                     // ErrorCode override.
                     throw;
@@ -115,7 +117,9 @@ namespace CyteTro.WebAccess.Web.DictationOperations
                         + " request: " + _UserInfoProvider.SpeechServiceURL);
                 }
 
-                if (resp.StatusCode == HttpStatusCode.OK)
+                HttpStatusCode responseStatus = resp.StatusCode;
+                resp.Close();
+                if (responseStatus == HttpStatusCode.OK)
                 {
                     // A successful call changes the dictation properties on the server, so they
                     // are reloaded and cached again.
@@ -124,9 +128,9 @@ namespace CyteTro.WebAccess.Web.DictationOperations
                 }
                 else
                 {
-                    Logger.LogError("SpeechService call's response is " + resp.StatusCode + ". SpeechService url: " + _SpeechServiceUrl);
+                    Logger.LogError("SpeechService call's response is " + responseStatus + ". SpeechService url: " + _SpeechServiceUrl);
                     // Statuses other than OK that did not throw are also treated as failures.
-                    throw new MivoRioServiceConnectionException(_SpeechServiceUrl, resp.StatusCode.ToString());
+                    throw new MivoRioServiceConnectionException(_SpeechServiceUrl, responseStatus.ToString());
                 }
             }
         }

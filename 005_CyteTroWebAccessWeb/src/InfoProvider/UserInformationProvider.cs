@@ -232,9 +232,12 @@ namespace CyteTro.WebAccess.Web.InfoProvider
             set { Set(nameof(LocalFileServicesPort), value); }
         }
 
-        public DateTime LastPageDataLoadTimeUtc
+        /// <summary>
+        /// Null until the first page of the worklist was loaded, so that page brings no reminders.
+        /// </summary>
+        public DateTime? LastPageDataLoadTimeUtc
         {
-            get { return Get<DateTime>(nameof(LastPageDataLoadTimeUtc)); }
+            get { return Get<DateTime?>(nameof(LastPageDataLoadTimeUtc)); }
             set { Set(nameof(LastPageDataLoadTimeUtc), value); }
         }
 
