@@ -1,14 +1,11 @@
 using System;
-using System.Collections.Specialized;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 using System.Web;
-using System.Web.Hosting;
 using System.Web.Mvc;
-using System.Web.SessionState;
 using System.Xml.Linq;
 using CyteTro.Web.Common.ViewModels;
 using CyteTro.WebAccess.Web.Controllers;
@@ -52,7 +49,7 @@ namespace Enterprise.Tests
 				Assert.Equal(enDictationState.TranscriptionInProgress, State(Dict1(web)));
 				Assert.Equal("typist", Prop(Dict1(web), "LastUserName"));
 
-				var request = Raw("http://localhost/Stream/Play/7?path=" + HttpUtility.UrlEncode(opened.Path), range: "bytes=100-");
+				var request = web.NewRequest("http://localhost/Stream/Play/7?path=" + HttpUtility.UrlEncode(opened.Path), headers: new[] { "Range", "bytes=100-" });
 				var controller = web.Controller<StreamController>();
 				controller.Play("7").ExecuteResult(controller.ControllerContext);
 				HttpContext.Current.Response.Flush();
@@ -69,7 +66,7 @@ namespace Enterprise.Tests
 			using (var web = Typist())
 			{
 				web.Controller<DictationController>().EditDictation(new EditDictationRequest { DirectoryID = "tranpending", Hierarchy = "", Name = "dict0001.wav", EditDictationType = EditDictationType.CheckOut });
-				Raw("http://localhost/Stream/UploadAttachment/tranpending/dict0001.wav/letter.txt", Encoding.ASCII.GetBytes("typed text"));
+				web.NewRequest("http://localhost/Stream/UploadAttachment/tranpending/dict0001.wav/letter.txt", Encoding.ASCII.GetBytes("typed text"));
 				var uploaded = (HttpStatusCodeResult)web.Controller<StreamController>().UploadAttachment("tranpending", "dict0001.wav", "letter.txt").Result;
 
 				var finished = Data<EditDictationResult>(web.Controller<DictationController>().FinishOrSuspendAndAttachToDictation(
@@ -226,7 +223,7 @@ namespace Enterprise.Tests
 			using (var web = new WebSession())
 			{
 				byte[] body = File.ReadAllBytes(Path.Combine(web.SeeRoot, "Dictations", "author", "Suspended", "dict0003.wav"));
-				var request = Raw("http://localhost/Stream/UploadFile/general/upload.wav", body);
+				web.NewRequest("http://localhost/Stream/UploadFile/general/upload.wav", body);
 
 				var uploaded = (HttpStatusCodeResult)web.Controller<StreamController>().UploadFile("general", "upload.wav").Result;
 				string stored = Path.Combine(web.SeeRoot, "Dictations", "General", "upload.wav");
@@ -307,9 +304,9 @@ namespace Enterprise.Tests
 					new EditDictationRequest { DirectoryID = "tranpending", Hierarchy = "../author/Suspended", Name = "dict0003.wav" }));
 				var finalized = Data<FinalizeUploadDictationResult>(web.Controller<DictationController>().FinalizeUploadedDictation(
 					new FinalizeUploadDictationRequest { FolderID = "tranpending", Hierarchy = "..", Name = "author/Suspended/dict0003.wav" }));
-				Raw("http://localhost/Stream/Play/1?path=" + HttpUtility.UrlEncode(Path.Combine(web.SeeRoot, "Users", "typist", "UserSettings.xml")));
+				web.NewRequest("http://localhost/Stream/Play/1?path=" + HttpUtility.UrlEncode(Path.Combine(web.SeeRoot, "Users", "typist", "UserSettings.xml")));
 				var played = (HttpStatusCodeResult)web.Controller<StreamController>().Play("1");
-				Raw("http://localhost/Stream/UploadAttachment/tranpending/dict0003.wav/x.txt/..", Encoding.ASCII.GetBytes("x"));
+				web.NewRequest("http://localhost/Stream/UploadAttachment/tranpending/dict0003.wav/x.txt/..", Encoding.ASCII.GetBytes("x"));
 				var attached = (HttpStatusCodeResult)web.Controller<StreamController>().UploadAttachment("tranpending", "dict0003.wav", "x.txt", "../author/Suspended").Result;
 				web.NewRequest("http://localhost/Download/Download/tranpending?isAttachment=false&hierarchy=..%2Fauthor%2FSuspended&dictationName=dict0003.wav");
 				var downloaded = (HttpStatusCodeResult)web.Controller<DownloadController>().Download("tranpending");
@@ -327,56 +324,11 @@ namespace Enterprise.Tests
 
 		private static byte[] Download(WebSession web, bool isAttachment)
 		{
-			var request = Raw("http://localhost/Download/Download/authfinished?hierarchy=&dictationName=dict0001.wav&isAttachment=" + isAttachment);
+			var request = web.NewRequest("http://localhost/Download/Download/authfinished?hierarchy=&dictationName=dict0001.wav&isAttachment=" + isAttachment);
 			var controller = web.Controller<DownloadController>();
 			controller.Download("authfinished").ExecuteResult(controller.ControllerContext);
 			HttpContext.Current.Response.Flush();
 			return request.Sent.ToArray();
-		}
-
-		/// <summary>
-		/// A new request of the same session that carries what the browser's script sends beside the
-		/// form fields (a raw body, a Range header), and keeps what the response sends.
-		/// </summary>
-		private static RawRequest Raw(string url, byte[] body = null, string range = null)
-		{
-			var old = HttpContext.Current;
-			var uri = new Uri(url);
-			var request = new RawRequest(uri.AbsolutePath.TrimStart('/'), uri.Query.TrimStart('?'), body, range);
-			var ctx = new HttpContext(request);
-			var session = (HttpSessionStateContainer)old.Items["session"];
-			SessionStateUtility.AddHttpSessionStateToContext(ctx, session);
-			ctx.Items["session"] = session;
-			ctx.User = old.User;
-			HttpContext.Current = ctx;
-			return request;
-		}
-
-		private sealed class RawRequest : SimpleWorkerRequest
-		{
-			private readonly byte[] _Body;
-			private readonly string _Range;
-			public readonly MemoryStream Sent = new MemoryStream();
-			public readonly NameValueCollection SentHeaders = new NameValueCollection();
-			public int Status;
-
-			public RawRequest(string page, string query, byte[] body, string range)
-				: base("/", WebSession.RepoRoot, page, query, TextWriter.Null)
-			{
-				_Body = body;
-				_Range = range;
-			}
-
-			public override string GetHttpVerbName() => _Body == null ? "GET" : "POST";
-			public override string GetKnownRequestHeader(int index) => index == HeaderRange ? _Range : index == HeaderContentLength ? _Body?.Length.ToString() : null;
-			public override byte[] GetPreloadedEntityBody() => _Body;
-			public override int GetPreloadedEntityBodyLength() => _Body?.Length ?? 0;
-			public override int GetTotalEntityBodyLength() => _Body?.Length ?? 0;
-			public override bool IsEntireEntityBodyIsPreloaded() => true;
-			public override void SendStatus(int statusCode, string statusDescription) => Status = statusCode;
-			public override void SendKnownResponseHeader(int index, string value) => SentHeaders[GetKnownResponseHeaderName(index)] = value;
-			public override void SendUnknownResponseHeader(string name, string value) => SentHeaders[name] = value;
-			public override void SendResponseFromMemory(byte[] data, int length) => Sent.Write(data, 0, length);
 		}
 	}
 }

@@ -1,12 +1,10 @@
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Web;
-using System.Web.Hosting;
 using System.Web.Mvc;
 using System.Web.SessionState;
 using System.Xml.Linq;
@@ -23,41 +21,10 @@ namespace Enterprise.Tests
 {
 	public class WebRecorderTests
 	{
-		/// <summary>A POST with a raw body and headers, as the web recorder sends its chunks.</summary>
-		private sealed class RawRequest : SimpleWorkerRequest
-		{
-			private readonly byte[] _body;
-			private readonly Dictionary<string, string> _headers;
-
-			public RawRequest(string page, byte[] body, Dictionary<string, string> headers) : base(page, "", new StringWriter())
-			{
-				_body = body;
-				_headers = headers;
-			}
-
-			public override string GetHttpVerbName() => "POST";
-			public override string GetKnownRequestHeader(int index) =>
-				index == HeaderContentLength ? _body.Length.ToString() : GetUnknownRequestHeader(GetKnownRequestHeaderName(index));
-			public override string GetUnknownRequestHeader(string name) => _headers.TryGetValue(name, out string value) ? value : null;
-			public override string[][] GetUnknownRequestHeaders() => _headers.Select(h => new[] { h.Key, h.Value }).ToArray();
-			public override byte[] GetPreloadedEntityBody() => _body;
-			public override int GetPreloadedEntityBodyLength() => _body.Length;
-			public override int GetTotalEntityBodyLength() => _body.Length;
-			public override bool IsEntireEntityBodyIsPreloaded() => true;
-			public override int ReadEntityBody(byte[] buffer, int size) => 0;
-		}
-
-		/// <summary>A request of the given session (as WebSession.NewRequest attaches it), optionally with a body and headers.</summary>
+		/// <summary>A request of the given session to the recorder's controller, optionally with a body and headers.</summary>
 		private static DictationFileController Recorder(WebSession web, HttpSessionStateContainer session, byte[] body = null, params string[] headers)
 		{
-			var user = HttpContext.Current.User;
-			var headerValues = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-			for (int i = 0; i < headers.Length; i += 2) headerValues[headers[i]] = headers[i + 1];
-			var ctx = new HttpContext(new RawRequest("DictationFile", body ?? new byte[0], headerValues));
-			SessionStateUtility.AddHttpSessionStateToContext(ctx, session);
-			ctx.Items["session"] = session;
-			ctx.User = user;
-			HttpContext.Current = ctx;
+			web.NewRequest("http://localhost/DictationFile", body, session, headers);
 			return web.Controller<DictationFileController>();
 		}
 

@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
+using System.Text;
 using System.Xml.Linq;
 using System.Security.Principal;
 using System.Web;
+using System.Web.Hosting;
 using System.Web.Mvc;
 using System.Web.Routing;
 using System.Web.SessionState;
@@ -54,7 +57,8 @@ namespace Enterprise.Tests
 			settings["ProgramDataDirectory"] = Path.Combine(Root, "data");
 			OF.RegisterInstance(new WebAccessConfigurationSettings(new DictionaryConfigurationProvider(settings)));
 			BackEndHelper.I.HistoryPathStrategy = new WAProgramDataHistoryPathStrategy();
-			NewRequest("http://localhost/", user);
+			NewRequest("http://localhost/");
+			HttpContext.Current.User = new WindowsPrincipal(new SignedInWindowsIdentity("DOMAIN\\" + user));
 			if (loggedIn)
 			{
 				var retriever = new UserAndGroupSettingRetriever();
@@ -63,18 +67,22 @@ namespace Enterprise.Tests
 			}
 		}
 
-		/// <summary>A new request of the same session (same session state).</summary>
-		public HttpContext NewRequest(string url, string user = null, string body = null)
+		/// <summary>
+		/// A new request of the same session and user (or of the session given): a POST when it has a body,
+		/// with the headers given as name/value pairs.
+		/// </summary>
+		public WebRequest NewRequest(string url, byte[] body = null, HttpSessionStateContainer session = null, params string[] headers)
 		{
 			var old = HttpContext.Current;
-			var ctx = new HttpContext(new HttpRequest("", url, new Uri(url).Query.TrimStart('?')), new HttpResponse(new StringWriter()));
-			var session = old?.Items["session"] as HttpSessionStateContainer ?? new HttpSessionStateContainer("sid", new SessionStateItemCollection(),
+			var request = new WebRequest(new Uri(new Uri("http://localhost/"), url), body, headers);
+			var ctx = new HttpContext(request);
+			session = session ?? old?.Items["session"] as HttpSessionStateContainer ?? new HttpSessionStateContainer("sid", new SessionStateItemCollection(),
 				new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false);
 			SessionStateUtility.AddHttpSessionStateToContext(ctx, session);
 			ctx.Items["session"] = session;
-			ctx.User = new WindowsPrincipal(new SignedInWindowsIdentity("DOMAIN\\" + (user ?? UserName(old))));
+			ctx.User = old?.User;
 			HttpContext.Current = ctx;
-			return ctx;
+			return request;
 		}
 
 		public T Controller<T>() where T : Controller, new()
@@ -93,8 +101,6 @@ namespace Enterprise.Tests
 			try { Directory.Delete(Root, true); } catch (IOException) { }
 		}
 
-		private static string UserName(HttpContext ctx) => ctx.User.Identity.Name.Substring(ctx.User.Identity.Name.IndexOf('\\') + 1);
-
 		private static void CopyFolder(string from, string to)
 		{
 			Directory.CreateDirectory(to);
@@ -108,5 +114,45 @@ namespace Enterprise.Tests
 			while (!File.Exists(Path.Combine(dir, "Enterprise.sln"))) dir = Path.GetDirectoryName(dir);
 			return dir;
 		}
+	}
+
+	/// <summary>
+	/// A request of the site as the browser or its script sends it (a raw body, any headers); unlike a bare
+	/// HttpRequest it can render pages (which ask whether the request is local). It keeps what the response sends.
+	/// </summary>
+	public sealed class WebRequest : SimpleWorkerRequest
+	{
+		private static readonly string SiteFolder = Path.Combine(WebSession.RepoRoot, "005_CyteTroWebAccessWeb");
+		private readonly byte[] _body;
+		private readonly Dictionary<string, string> _headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+		public readonly MemoryStream Sent = new MemoryStream();
+		public readonly NameValueCollection SentHeaders = new NameValueCollection();
+		public int Status;
+
+		public WebRequest(Uri url, byte[] body, string[] headers)
+			: base("/", SiteFolder, url.AbsolutePath.TrimStart('/'), url.Query.TrimStart('?'), TextWriter.Null)
+		{
+			_body = body;
+			for (int i = 0; i < headers.Length; i += 2) _headers[headers[i]] = headers[i + 1];
+		}
+
+		/// <summary>The page as sent to the browser.</summary>
+		public string Output => Encoding.UTF8.GetString(Sent.ToArray());
+
+		public override string MapPath(string virtualPath) => Path.Combine(SiteFolder, virtualPath.TrimStart('~', '/'));
+		public override string GetHttpVerbName() => _body == null ? "GET" : "POST";
+		public override string GetKnownRequestHeader(int index) => index == HeaderContentLength ? _body?.Length.ToString() : Header(GetKnownRequestHeaderName(index));
+		public override string GetUnknownRequestHeader(string name) => Header(name);
+		public override string[][] GetUnknownRequestHeaders() => _headers.Where(h => GetKnownRequestHeaderIndex(h.Key) < 0).Select(h => new[] { h.Key, h.Value }).ToArray();
+		public override byte[] GetPreloadedEntityBody() => _body;
+		public override int GetPreloadedEntityBodyLength() => _body?.Length ?? 0;
+		public override int GetTotalEntityBodyLength() => _body?.Length ?? 0;
+		public override bool IsEntireEntityBodyIsPreloaded() => true;
+		public override void SendStatus(int statusCode, string statusDescription) => Status = statusCode;
+		public override void SendKnownResponseHeader(int index, string value) => SentHeaders[GetKnownResponseHeaderName(index)] = value;
+		public override void SendUnknownResponseHeader(string name, string value) => SentHeaders[name] = value;
+		public override void SendResponseFromMemory(byte[] data, int length) => Sent.Write(data, 0, length);
+
+		private string Header(string name) => _headers.TryGetValue(name, out string value) ? value : null;
 	}
 }

@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Web;
-using System.Web.Hosting;
 using System.Web.Mvc;
-using System.Web.SessionState;
 using System.Web.WebPages;
 using CyteTro.Core.Web;
 using CyteTro.Service.Logic.DataAccess;
@@ -55,8 +52,9 @@ namespace Enterprise.Tests
 				Assert.Equal("LoggedOff", result.RouteValues["action"]);
 				Assert.Equal(200, ((HttpStatusCodeResult)web.Controller<AccountController>().LogOff(preventRedirect: true)).StatusCode);
 
-				Browse("/Account/LoggedOff").Request.Cookies.Add(new HttpCookie("LoginUrl", "/Login/Typist"));
-				var page = Render(Controller<AccountController>(web, "LoggedOff"), c => c.LoggedOff());
+				var request = web.NewRequest("/Account/LoggedOff");
+				HttpContext.Current.Request.Cookies.Add(new HttpCookie("LoginUrl", "/Login/Typist"));
+				var page = Render(request, Controller<AccountController>(web, "LoggedOff"), c => c.LoggedOff());
 				Assert.Contains("class=\"loggedOff\">You have been logged off. <a href=\"/Login/Typist\"", page);
 			}
 		}
@@ -70,7 +68,7 @@ namespace Enterprise.Tests
 		{
 			using (var web = new WebSession())
 			{
-				Browse("/Home/Index", userAgent, "http://localhost/?devmode=1");
+				web.NewRequest("/Home/Index", headers: new[] { "User-Agent", userAgent, "Referer", "http://localhost/?devmode=1" });
 
 				var result = (ViewResult)web.Controller<HomeController>().Index(id);
 
@@ -84,7 +82,7 @@ namespace Enterprise.Tests
 		{
 			using (var web = new WebSession())
 			{
-				Browse("/Home/SetLocalFileServicesPort");
+				web.NewRequest("/Home/SetLocalFileServicesPort");
 				var status = (HttpStatusCodeResult)web.Controller<HomeController>().SetLocalFileServicesPort(new SetLocalFileServicesPortRequest { Port = 18083 });
 				var dialog = (DisplayDialogResponseResult)Controller<DictationController>(web, "RequestLocalServiceMissingForm").RequestLocalServiceMissingForm().Data;
 
@@ -125,9 +123,9 @@ namespace Enterprise.Tests
 				Assert.True(saved.IsOperationSuccessful);
 				Assert.True(web.User.IsUnreadEnabled && web.User.SoundNotificationEnabled && !web.User.ReminderAndCounterEnabled);
 
-				var next = Browse("/Settings/RequestNotificationSettingsForm");
+				web.NewRequest("/Settings/RequestNotificationSettingsForm");
 				foreach (string name in new[] { "IsUnreadEnabled", "ReminderAndCounterEnabled", "SoundNotificationEnabled" })
-					next.Request.Cookies.Add(new HttpCookie(name, cookies[name].Value));
+					HttpContext.Current.Request.Cookies.Add(new HttpCookie(name, cookies[name].Value));
 				var form = (DisplayNotificationSettingsFormResponseResult)Controller<SettingsController>(web, "RequestNotificationSettingsForm").RequestNotificationSettingsForm().Data;
 
 				Assert.True(form.IsOperationSuccessful, form.ErrorDescription);
@@ -142,8 +140,8 @@ namespace Enterprise.Tests
 		{
 			using (var web = new WebSession(loggedIn: false))
 			{
-				Browse("/Support/Get");
-				var page = Render(Controller<SupportController>(web, "Get"), c => c.Get());
+				var request = web.NewRequest("/Support/Get");
+				var page = Render(request, Controller<SupportController>(web, "Get"), c => c.Get());
 				Assert.Contains("<p class=\"support\">SupportPageDefaultText</p>", page);
 
 				OF.RegisterInstance(new WebAccessConfigurationSettings(new DictionaryConfigurationProvider(new Dictionary<string, string> { { "LinkSupportUrl", "http://127.0.0.1/support" } })));
@@ -156,8 +154,8 @@ namespace Enterprise.Tests
 		{
 			using (var web = new WebSession(loggedIn: false))
 			{
-				Browse("/Error/Error500");
-				var page = Render(Controller<ErrorController>(web, "Error500"), c => c.Error500("INC-0042"));
+				var request = web.NewRequest("/Error/Error500");
+				var page = Render(request, Controller<ErrorController>(web, "Error500"), c => c.Error500("INC-0042"));
 
 				Assert.Contains("<p class=\"incidentNumber\">INC-0042</p>", page);
 			}
@@ -259,7 +257,7 @@ namespace Enterprise.Tests
 		}
 
 		/// <summary>Runs the action and its result; the page as sent to the browser.</summary>
-		private static string Render<T>(T controller, Func<T, ActionResult> action) where T : Controller
+		private static string Render<T>(WebRequest request, T controller, Func<T, ActionResult> action) where T : Controller
 		{
 			var result = action(controller);
 			// The site has no _ViewStart page, and looking for one needs a hosted site: the view is
@@ -268,48 +266,7 @@ namespace Enterprise.Tests
 				page.View = ViewEngines.Engines.FindPartialView(controller.ControllerContext, string.IsNullOrEmpty(page.ViewName) ? (string)controller.RouteData.Values["action"] : page.ViewName).View;
 			result.ExecuteResult(controller.ControllerContext);
 			HttpContext.Current.Response.Flush();
-			return HttpContext.Current.Items["output"].ToString();
-		}
-
-		/// <summary>
-		/// A browser's request of the same session, with its user agent and referrer; unlike a bare
-		/// HttpRequest it can render pages (which ask whether the request is local).
-		/// </summary>
-		private static HttpContext Browse(string page, string userAgent = null, string referrer = null)
-		{
-			var session = HttpContext.Current.Items["session"];
-			var user = HttpContext.Current.User;
-			var output = new StringWriter();
-			var context = new HttpContext(new BrowserWorkerRequest(page, userAgent, referrer, output));
-			SessionStateUtility.AddHttpSessionStateToContext(context, (IHttpSessionState)session);
-			context.Items["session"] = session;
-			context.Items["output"] = output;
-			context.User = user;
-			HttpContext.Current = context;
-			return context;
-		}
-
-		private sealed class BrowserWorkerRequest : SimpleWorkerRequest
-		{
-			private readonly string _userAgent;
-			private readonly string _referrer;
-
-			public BrowserWorkerRequest(string page, string userAgent, string referrer, TextWriter output)
-				: base("/", Path.Combine(WebSession.RepoRoot, "005_CyteTroWebAccessWeb"), page.TrimStart('/'), "", output)
-			{
-				_userAgent = userAgent;
-				_referrer = referrer;
-			}
-
-			public override string MapPath(string virtualPath)
-			{
-				return Path.Combine(WebSession.RepoRoot, "005_CyteTroWebAccessWeb", virtualPath.TrimStart('~', '/'));
-			}
-
-			public override string GetKnownRequestHeader(int index)
-			{
-				return index == HeaderUserAgent ? _userAgent : index == HeaderReferer ? _referrer : base.GetKnownRequestHeader(index);
-			}
+			return request.Output;
 		}
 	}
 }
