@@ -7,7 +7,6 @@ set -euo pipefail
 cd "$(dirname "$0")"
 ROOT="$PWD"
 SITE="$ROOT/005_CyteTroWebAccessWeb"
-unset BUILD_SLOT
 export MONO_IOMAP=all
 
 # Build when the site assembly is missing or older than any source or project file.
