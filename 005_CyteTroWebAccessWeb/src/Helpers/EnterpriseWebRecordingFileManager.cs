@@ -709,7 +709,7 @@ namespace CyteTro.WebAccess.Web.Helpers
                 // throws if the entry is missing, for example before any finish has started.
                 FinishState fs = (FinishState)Enum.Parse(typeof(FinishState), finishState);
                 string actualDictationID = MetadataHelper.GetValue("DictationID");
-                // Done counts only for the dictation ID the caller is polling. Any other ID falls
+                // Finished counts only for the dictation ID the caller is polling. Any other ID falls
                 // through to the default result.
                 if (fs == FinishState.Finished && actualDictationID == dictationID)
                 {
