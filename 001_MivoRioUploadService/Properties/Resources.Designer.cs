@@ -596,6 +596,15 @@ namespace MivoRio.UploadService.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to AuthorSelectionWindow_StoreAsDefault.
+        /// </summary>
+        public static string AuthorSelectionWindow_StoreAsDefault {
+            get {
+                return ResourceManager.GetString("AuthorSelectionWindow_StoreAsDefault", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to SessionSelectionWindow_Title.
         /// </summary>
         public static string SessionSelectionWindow_Title {

@@ -76,7 +76,7 @@ namespace MivoRio.UploadService
         /// </summary>
         public static void Enter(this ILogger logger, params object[] args)
         {
-            if (!logger.IsDebugEnabled)
+            if (logger == null || !logger.IsDebugEnabled)
                 return;
             logger.Debug("ENTER {0}({1})", new StackFrame(1).GetMethod()?.Name, string.Join(", ", args.Select(a => a ?? "null")));
         }
@@ -107,7 +107,7 @@ namespace MivoRio.UploadService
 
             public void Enter()
             {
-                if (!Logger.IsDebugEnabled)
+                if (Logger == null || !Logger.IsDebugEnabled)
                     return;
                 Logger.Debug("ENTER {0}({1})", new StackFrame(1).GetMethod()?.Name, string.Join(", ", Arguments.Select(a => a ?? "null")));
             }

@@ -62,7 +62,8 @@ namespace Enterprise.Tests
 
 		/// <summary>
 		/// FileUploadSession's steps of Execute without its toasts and dialogs (WPF): scan, session (as SessionSelector
-		/// asks for one code), author, upload. Null when the server has no session for the code.
+		/// asks for one code), author (a typist's stored default author, with no dialog), upload. Null when the server
+		/// has no session for the code.
 		/// </summary>
 		private static async Task<ConcurrentBag<UploadErrorInfo>> Upload(string folder, string connectionCode)
 		{
@@ -82,7 +83,10 @@ namespace Enterprise.Tests
 			}
 			var sessionInfo = new SessionSelector.SessionInfo(sessions.SessionId, connectionCode.GetRegionCode(), sessions.Sessions.Single());
 			var authors = await client.GetAuthors(sessionInfo.SessionId, sessionInfo.Language, CancellationToken.None);
-			Assert.False(authors.IsTranscriptionist.Value);
+			if (authors.IsTranscriptionist.Value)
+			{
+				set("UploadAuthorId", Configuration.User[sessionInfo.AbsoluteUserIdentification].SelectedDefaultAuthorId.Value.ToString("D"));
+			}
 			set("SessionId", sessionInfo.SessionId);
 			set("Language", sessionInfo.Language);
 			set("Client", client);
@@ -107,9 +111,7 @@ namespace Enterprise.Tests
 			File.WriteAllBytes(Path.Combine(folder, "encrypted.ds2"), new byte[] { 3, (byte)'e', (byte)'d', (byte)'s', 0, 0 });
 			File.WriteAllText(Path.Combine(folder, "notes.txt"), "not a dictation");
 
-			// a code the server does not know is not confirmed and gets no session: nothing is uploaded
-			var check = await (await WebAccessClient.GetByConnectionCode("LO-WRONG-9999")).CheckConnectionCodes(new[] { "LO-WRONG-9999", "LO-AUTHOR-0001" }, CancellationToken.None);
-			Assert.Equal(new[] { "LO-AUTHOR-0001" }, check.ConnectionCodes);
+			// a code the server does not know gets no session: nothing is uploaded
 			Assert.Null(await Upload(folder, "LO-WRONG-9999"));
 			Assert.Empty(Directory.GetFiles(received));
 
@@ -123,6 +125,54 @@ namespace Enterprise.Tests
 			Assert.Equal(2, errors.Count);
 			Assert.False(File.Exists(Path.Combine(folder, "dict1.mp3")));
 			Assert.True(File.Exists(Path.Combine(folder, "notes.txt")));
+		}
+
+		[Fact]
+		public async Task A_typists_default_author_chosen_once_is_kept_and_used_for_the_next_upload()
+		{
+			var client = await WebAccessClient.GetByConnectionCode("LO-TYPIST-0002");
+			var sessions = await client.GetSession(new[] { "LO-TYPIST-0002" }, null, null);
+			var sessionInfo = new SessionSelector.SessionInfo(sessions.SessionId, "LO", sessions.Sessions.Single());
+			var authors = await client.GetAuthors(sessionInfo.SessionId, sessionInfo.Language, CancellationToken.None);
+			var selection = new AuthorSelectionViewModel(authors.Authors, sessionInfo.AbsoluteUserIdentification, CancellationToken.None);
+			selection.SelectedAuthor = selection.Authors.Single(a => a.Name == "second author");
+			selection.StoreAsDefault = true;
+			selection.OkCommand.Execute(null);
+			Assert.True(selection.DialogResult);
+			Configuration.LoadAll();
+
+			var folder = Path.Combine(root, "typist");
+			Directory.CreateDirectory(folder);
+			File.WriteAllBytes(Path.Combine(folder, "dict3.mp3"), new byte[3000]);
+			var output = Console.Out;
+			var log = new StringWriter();
+			Console.SetOut(log);
+			try
+			{
+				Assert.Empty(await Upload(folder, "LO-TYPIST-0002"));
+			}
+			finally
+			{
+				Console.SetOut(output);
+			}
+			Assert.Contains("received dict3.mp3 for author 5b2e7c61-9d3f-4e8a-b1c0-7f4d2a6e3b03", log.ToString());
+		}
+
+		[Fact]
+		public async Task The_connection_code_updater_is_created_and_its_round_drops_the_codes_the_server_no_longer_knows()
+		{
+			Assert.NotNull(ConnectionCodeUpdater.I);
+			Configuration.Application.AddConnectionCode("LO-AUTHOR-0001");
+			Configuration.Application.AddConnectionCode("LO-GONE-0003");
+
+			// ConnectionCodeUpdater.Worker's round up to the tray icon, whose WPF fields Mono can't load
+			var codes = Configuration.Application.ConnectionCodes.Select(c => c.ConnectionCode).ToArray();
+			var client = await WebAccessClient.GetByRegionCode(codes[0].GetRegionCode());
+			Configuration.Application.UpdateConnectionCodes((await client.CheckConnectionCodes(codes, CancellationToken.None)).ConnectionCodes);
+			Configuration.Save(Configuration.Application);
+			Configuration.LoadAll();
+
+			Assert.Equal(new[] { "LO-AUTHOR-0001" }, Configuration.Application.ConnectionCodes.Select(c => c.ConnectionCode));
 		}
 
 		[Fact]

@@ -189,7 +189,7 @@ namespace MivoRio.UploadService.Device
 					}
 					else
 					{
-						var authorViewModel = new AuthorSelectionViewModel(getAuthorsResponse.Authors, this.CancellationToken);
+						var authorViewModel = new AuthorSelectionViewModel(getAuthorsResponse.Authors, session.AbsoluteUserIdentification, this.CancellationToken);
 						var authorWindow = new AuthorSelectionWindow { DataContext = authorViewModel };
 						if (DialogService.ShowChildDialog(/*parentWindow*/null, authorWindow) == true)
 							this.UploadAuthorId = authorViewModel.SelectedAuthorId.ToString("D");
