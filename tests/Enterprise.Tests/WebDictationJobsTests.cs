@@ -7,6 +7,7 @@ using System.Text;
 using System.Web;
 using System.Web.Mvc;
 using System.Xml.Linq;
+using CyteTro.Service.Logic.DataAccess;
 using CyteTro.Web.Common.ViewModels;
 using CyteTro.WebAccess.Web.Controllers;
 using CyteTro.WebAccess.Web.ScriptViewModels;
@@ -79,6 +80,7 @@ namespace Enterprise.Tests
 				Assert.Equal(enDictationState.TranscribedReady, State(archived));
 				Assert.Equal("typed text", File.ReadAllText(Path.Combine(Path.GetDirectoryName(archived), Prop(archived, "MainDocumentFileName"))));
 				Assert.False(File.Exists(Dict1(web)));
+				Assert.DoesNotContain("dict0001.wav", WebWorklistTests.Page(web, new GetDictationPageRequest { FolderId = "treenode_folder_mydictations" }).Dictations.Select(d => d.Name));
 			}
 		}
 
@@ -182,19 +184,23 @@ namespace Enterprise.Tests
 				Assert.True(archived.DictationRemoved);
 				Assert.False(File.Exists(suspended));
 				Assert.Equal("Draft memo", Prop(Path.Combine(web.SeeRoot, "Dictations", "author", "Archive", "ARCH_" + DateTime.Now.ToString("yyyyMMdd"), "dict0003.wav"), "Title"));
+				Assert.DoesNotContain("dict0003.wav", WebWorklistTests.Page(web, new GetDictationPageRequest()).Dictations.Select(d => d.Name));
 			}
 		}
 
 		[Fact]
-		public void DownloadGivesTheDictationZippedAndItsAttachment()
+		public void DownloadGivesASubfolderDictationZippedAndItsAttachment()
 		{
 			using (var web = new WebSession())
 			{
-				File.WriteAllText(Path.Combine(web.Pending, "dict0001.txt"), "typed text");
+				string night = Path.Combine(web.Pending, "ward", "night.wav");
+				Directory.CreateDirectory(Path.GetDirectoryName(night));
+				File.Copy(Dict1(web), night);
+				File.WriteAllText(Path.Combine(web.Pending, "ward", "night.txt"), "typed text");
 				var xml = XDocument.Load(Dict1(web) + ".xml");
-				xml.Root.SetElementValue("MainDocumentFileName", "dict0001.txt");
-				xml.Save(Dict1(web) + ".xml");
-				var request = new EditDictationRequest { DirectoryID = "authfinished", Hierarchy = "", Name = "dict0001.wav", DownloadID = 3 };
+				xml.Root.SetElementValue("MainDocumentFileName", "night.txt");
+				xml.Save(night + ".xml");
+				var request = new EditDictationRequest { DirectoryID = "authfinished", Hierarchy = "ward", Name = "night.wav", DownloadID = 3 };
 
 				var dictationCheck = Data<EditDictationResult>(web.Controller<DictationController>().CheckDictation(request));
 				var attachmentCheck = Data<EditDictationResult>(web.Controller<DictationController>().CheckAttachment(request));
@@ -206,11 +212,14 @@ namespace Enterprise.Tests
 				Assert.Equal(3, attachmentCheck.DownloadID);
 				using (var archive = new ZipArchive(new MemoryStream(zip)))
 				{
-					Assert.Equal(new[] { "dict0001.wav", "dict0001.wav.xml", "dict0001.txt" }, archive.Entries.Select(e => e.FullName));
-					using (var audio = new MemoryStream())
+					Assert.Equal(new[] { "night.wav", "night.wav.xml", "night.txt" }, archive.Entries.Select(e => e.FullName));
+					foreach (var entry in archive.Entries)
 					{
-						archive.GetEntry("dict0001.wav").Open().CopyTo(audio);
-						Assert.Equal(File.ReadAllBytes(Dict1(web)), audio.ToArray());
+						using (var content = new MemoryStream())
+						{
+							entry.Open().CopyTo(content);
+							Assert.Equal(File.ReadAllBytes(Path.Combine(web.Pending, "ward", entry.FullName)), content.ToArray());
+						}
 					}
 				}
 				Assert.Equal("typed text", Encoding.ASCII.GetString(attachment));
@@ -324,7 +333,7 @@ namespace Enterprise.Tests
 
 		private static byte[] Download(WebSession web, bool isAttachment)
 		{
-			var request = web.NewRequest("http://localhost/Download/Download/authfinished?hierarchy=&dictationName=dict0001.wav&isAttachment=" + isAttachment);
+			var request = web.NewRequest("http://localhost/Download/Download/authfinished?hierarchy=ward&dictationName=night.wav&isAttachment=" + isAttachment);
 			var controller = web.Controller<DownloadController>();
 			controller.Download("authfinished").ExecuteResult(controller.ControllerContext);
 			HttpContext.Current.Response.Flush();

@@ -118,7 +118,7 @@ namespace Enterprise.Tests
 			xml.Save(audio + ".xml");
 		}
 
-		private static GetDictationPageResult Page(WebSession web, GetDictationPageRequest request)
+		internal static GetDictationPageResult Page(WebSession web, GetDictationPageRequest request)
 		{
 			var result = web.Controller<DictationController>().GetDictationPage(request).Data;
 			Assert.IsType<GetDictationPageResult>(result);

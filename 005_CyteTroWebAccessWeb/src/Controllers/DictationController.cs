@@ -243,8 +243,8 @@ namespace CyteTro.WebAccess.Web.Controllers
         /// <summary>
         /// The real folders of the tree (those in the user's folders) at any depth: only the one
         /// asked for when folderId names a real folder, otherwise all of them (for an archive view,
-        /// all archive folders). Virtual nodes (My Dictations, filters, archive views) are never
-        /// returned.
+        /// all archive folders; for My Dictations or no folder, those under My Dictations). Virtual
+        /// nodes (My Dictations, filters, archive views) are never returned.
         /// </summary>
         private Folder[] CollectRelevantSubfolders(string folderId, Folder[] allFolders)
         {
@@ -252,6 +252,8 @@ namespace CyteTro.WebAccess.Web.Controllers
             bool isRealFolder = folderId != null && userFolders.ContainsKey(folderId);
             if (new[] { FolderHelper.ArchiveFolderLast2Days, FolderHelper.ArchiveFolderLastWeek, FolderHelper.ArchiveFolderAll }.Contains(folderId))
                 allFolders = allFolders.Where(f => f.id == FolderHelper.FolderIdArchive).ToArray();
+            else if (string.IsNullOrEmpty(folderId) || folderId == FolderHelper.FolderIdMyDictations)
+                allFolders = allFolders.Where(f => f.id == FolderHelper.FolderIdMyDictations).ToArray();
             var result = new List<Folder>();
             void collect(Folder[] folders)
             {

@@ -43,7 +43,7 @@ namespace CyteTro.WebAccess.Web.Controllers
             {
                 if (!string.IsNullOrEmpty(baseFileName))
                 {
-                    return Path.Combine(folderPath, baseFileName);
+                    return Path.Combine(Path.GetDirectoryName(dictFullPath), baseFileName);
                 }
                 return null;
             };            

@@ -51,7 +51,7 @@ namespace CyteTro.WebAccess.Web.DictationOperations
             if (_CheckAttachment)
             {
                 string attachmentFileName = _DictInfo.MainDocumentFileName;
-                if (string.IsNullOrEmpty(attachmentFileName) || !File.Exists(Path.Combine(_FolderPath, attachmentFileName)))
+                if (string.IsNullOrEmpty(attachmentFileName) || !File.Exists(Path.Combine(Path.GetDirectoryName(_DictationFullPath), attachmentFileName)))
                 {
                     throw new DictationNotHavingAttachmentException();
                 }
