@@ -84,6 +84,13 @@ namespace Enterprise.Tests
 			catch (IOException) { return ""; }
 		}
 
+		/// <summary>The RIFF and data sizes of the WAV header are those of the given number of audio bytes.</summary>
+		private static void AssertWavSizes(string audio, int audioBytes)
+		{
+			byte[] file = File.ReadAllBytes(audio);
+			Assert.Equal(new[] { 36 + audioBytes, audioBytes }, new[] { BitConverter.ToInt32(file, 4), BitConverter.ToInt32(file, 40) });
+		}
+
 		private static string RecordingFolder(WebSession web) => Path.Combine(web.Root, "data", "Recordings", "author");
 
 		[Fact]
@@ -102,8 +109,9 @@ namespace Enterprise.Tests
 				Assert.Equal(opened.Dictation.Name, name);
 				string audio = Path.Combine(web.Pending, name);
 				Assert.Equal(pcm, File.ReadAllBytes(audio).Skip(44).ToArray());
+				AssertWavSizes(audio, 3200);
 				Assert.Equal(enDictationState.RECORDING_FINISHED, State(audio));
-				Assert.Equal(((44 + 3200) / 32).ToString(), (string)XDocument.Load(audio + ".xml").Root.Element("DictationLength"));
+				Assert.Equal((3200 / 32).ToString(), (string)XDocument.Load(audio + ".xml").Root.Element("DictationLength"));
 				Assert.False(File.Exists(Path.Combine(RecordingFolder(web), "original.wav")));
 			}
 		}
@@ -141,7 +149,7 @@ namespace Enterprise.Tests
 
 				Assert.True(recovered.IsOperationSuccessful, recovered.ErrorDescription);
 				Assert.Equal(id, recovered.Dictation.ID);
-				Assert.Equal((44 + 3200) / 32, recovered.Dictation.SoundLengthInMsec);
+				Assert.Equal(3200 / 32, recovered.Dictation.SoundLengthInMsec);
 				Assert.Equal(409, ((HttpStatusCodeResult)Chunk(web, lost, Pcm(320, 1), 3200)).StatusCode);
 				Assert.True(Data<OperationResponseResult>(Chunk(web, next, Pcm(320, 1), 3200)).IsOperationSuccessful);
 			}
@@ -163,18 +171,34 @@ namespace Enterprise.Tests
 				var request = new EditDictationRequest { DirectoryID = "authfinished", Hierarchy = "", Name = name, requestVMType = RequestVMTypeEnum.RecordingContinue };
 				var precheck = Data<RecordContinuePrecheckResult>(Recorder(web, Session()).RecordContinuePrecheck(request));
 				Assert.True(precheck.IsOperationSuccessful, precheck.ErrorDescription);
-				Assert.True(Data<OperationResponseResult>(Recorder(web, Session()).CopyFileToContiuneRecording(request)).IsOperationSuccessful);
-				Assert.Equal(enDictationState.RECORDING, State(audio));
 				string metadata = Path.Combine(RecordingFolder(web), "Metadata.xml");
-				WaitFor(() => Regex.IsMatch(ReadShared(metadata), "\"CopiedState\" V=\"(Finished|Error)\""), () => ReadShared(metadata));
-				Assert.True(Data<OperationResponseResult>(Recorder(web, Session()).FileCopiedPoll(request)).IsOperationSuccessful);
+				Action continueRecording = () =>
+				{
+					Assert.True(Data<OperationResponseResult>(Recorder(web, Session()).CopyFileToContiuneRecording(request)).IsOperationSuccessful);
+					Assert.Equal(enDictationState.RECORDING, State(audio));
+					WaitFor(() => Regex.IsMatch(ReadShared(metadata), "\"CopiedState\" V=\"(Finished|Error)\""), () => ReadShared(metadata));
+					Assert.True(Data<OperationResponseResult>(Recorder(web, Session()).FileCopiedPoll(request)).IsOperationSuccessful);
+				};
+				continueRecording();
 
 				Assert.True(Data<OperationResponseResult>(Chunk(web, Session(), Pcm(3200, 7), 3200)).IsOperationSuccessful);
 				Recorder(web, Session()).Finish(new FinishRequest { requestVMType = RequestVMTypeEnum.RecordingContinue });
 
 				Assert.Equal(name, WaitFinished(web));
 				Assert.Equal(Pcm(3200, 1).Concat(Pcm(3200, 7)).ToArray(), File.ReadAllBytes(audio).Skip(44).ToArray());
+				AssertWavSizes(audio, 6400);
 				Assert.Equal(enDictationState.RECORDING_FINISHED, State(audio));
+
+				// continued again while the dictation is changed: the finish asks, the recording becomes a new dictation
+				continueRecording();
+				File.SetLastWriteTimeUtc(audio + ".xml", DateTime.UtcNow.AddMinutes(1));
+				Recorder(web, Session()).Finish(new FinishRequest { requestVMType = RequestVMTypeEnum.RecordingContinue });
+				WaitFor(() => ReadShared(metadata).Contains("\"FinishState\" V=\"DecisionNeeded\""), () => ReadShared(metadata));
+				Assert.True(Data<OperationResponseResult>(Recorder(web, Session()).FinishAsNewDictation(new FinishRequest { requestVMType = RequestVMTypeEnum.RecordingContinue, NewDictationName = "copy" })).IsOperationSuccessful);
+
+				Assert.Equal("copy.wav", WaitFinished(web));
+				AssertWavSizes(Path.Combine(web.Pending, "copy.wav"), 6400);
+				Assert.Equal(enDictationState.RECORDING_SUSPENDED, State(audio));
 			}
 		}
 

@@ -482,6 +482,8 @@ namespace CyteTro.WebAccess.Web.Helpers
                             fileStream.Write(b, 0, readLength);
                         }
                     }
+                    // The recording's header was written with zero sizes; the complete file gets its own.
+                    OF.GetInstance<IPCMWAVHeaderWriter, PCMWAVHeaderWriter>().UpdateSizeForWavHeader(fileStream, (uint)(manager.AudioLength - PCMWAVHeaderWriter.HeaderSize));
                     fileStream.Flush();
                     fileStream.Close();
                 }
@@ -490,7 +492,7 @@ namespace CyteTro.WebAccess.Web.Helpers
                 // written in CreateNewAudio at 16-bit mono (16000 × 2 = 32000 bytes per second).
                 // For example, 320000 audio bytes give 10000 ms. The same divisor is used in
                 // RecoveryDictation, so both must change together with the header rate.
-                dictationLength = (int)manager.AudioLength / 32;
+                dictationLength = (int)(manager.AudioLength - PCMWAVHeaderWriter.HeaderSize) / 32;
             }
 
             return dictationLength;
@@ -804,7 +806,7 @@ namespace CyteTro.WebAccess.Web.Helpers
                 using (var originalAudioStream = OpenFileForRead(OriginalAudioFilePath))
                 {
                     AudioFileManager manager = new AudioFileManager(originalAudioStream, null, null);
-                    result.SoundLengthInMsec = (int)manager.AudioLength / 32;
+                    result.SoundLengthInMsec = (int)(manager.AudioLength - PCMWAVHeaderWriter.HeaderSize) / 32;
                 }
 
                 // State is reset to 0 only in this branch.
@@ -832,7 +834,7 @@ namespace CyteTro.WebAccess.Web.Helpers
                         IDictationProperty settings = recordingInformationManager.ReadSettingsFile(true);
                         // With edits present, the name is drawn again from the current sequence.
                         result = MapDictInfoToScriptViewModelsDictation(settings, true);
-                        result.SoundLengthInMsec = (int)manager.AudioLength / 32;
+                        result.SoundLengthInMsec = (int)(manager.AudioLength - PCMWAVHeaderWriter.HeaderSize) / 32;
                         result.ID = MetadataHelper.GetValue("DictationID");
                     }
                 }
@@ -991,6 +993,7 @@ namespace CyteTro.WebAccess.Web.Helpers
                 bool isNew = newDictationName != null;
                 if (isNew)
                 {
+                    ReturnDictationToSuspendedRecording(Path.Combine(dictationFolderPath, MetadataHelper.GetValue(MetadataHelper.FilenameMetadata)));
                     finishOrSuspendParams.DictationState = (enDictationState)Enum.Parse(typeof(enDictationState), MetadataHelper.GetValue(MetadataHelper.DictationStateMetadata));
                     MetadataHelper.SetValue(MetadataHelper.FilenameMetadata, WithWavExtension(newDictationName));
                 }
@@ -1054,15 +1057,20 @@ namespace CyteTro.WebAccess.Web.Helpers
 
         /// <summary>
         /// CopyFileToContiuneRecording is started after the dictation was set to RECORDING;
-        /// continuing is only offered for a suspended recording, so that is the state to go back to.
+        /// continuing is only offered for a suspended recording, so that is the state to go back to
+        /// (after a failed copy, or when the recording became a new dictation), if it still stands
+        /// in RECORDING.
         /// </summary>
         protected void ReturnDictationToSuspendedRecording(string dictationFilePath)
         {
             try
             {
                 IDictationProperty dictationProperty = OF.GetInstance<DictationPropertyControl>().GetDictationProperty(dictationFilePath);
-                dictationProperty.State = enDictationState.RECORDING_SUSPENDED;
-                dictationProperty.SaveDictationProperties();
+                if (dictationProperty.State == enDictationState.RECORDING)
+                {
+                    dictationProperty.State = enDictationState.RECORDING_SUSPENDED;
+                    dictationProperty.SaveDictationProperties();
+                }
             }
             catch (Exception ex)
             {
