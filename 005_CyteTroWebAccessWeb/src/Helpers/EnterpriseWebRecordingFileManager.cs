@@ -466,6 +466,7 @@ namespace CyteTro.WebAccess.Web.Helpers
                 {
                     Position = 0
                 };
+                long audioByteCount = manager.AudioLength - PCMWAVHeaderWriter.HeaderSize;
 
                 using (FileStream fileStream = new FileStream(CompleteAudioFilePath, FileMode.Create, FileAccess.Write))
                 {
@@ -483,7 +484,7 @@ namespace CyteTro.WebAccess.Web.Helpers
                         }
                     }
                     // The recording's header was written with zero sizes; the complete file gets its own.
-                    OF.GetInstance<IPCMWAVHeaderWriter, PCMWAVHeaderWriter>().UpdateSizeForWavHeader(fileStream, (uint)(manager.AudioLength - PCMWAVHeaderWriter.HeaderSize));
+                    OF.GetInstance<IPCMWAVHeaderWriter, PCMWAVHeaderWriter>().UpdateSizeForWavHeader(fileStream, (uint)audioByteCount);
                     fileStream.Flush();
                     fileStream.Close();
                 }
@@ -492,7 +493,7 @@ namespace CyteTro.WebAccess.Web.Helpers
                 // written in CreateNewAudio at 16-bit mono (16000 × 2 = 32000 bytes per second).
                 // For example, 320000 audio bytes give 10000 ms. The same divisor is used in
                 // RecoveryDictation, so both must change together with the header rate.
-                dictationLength = (int)(manager.AudioLength - PCMWAVHeaderWriter.HeaderSize) / 32;
+                dictationLength = (int)audioByteCount / 32;
             }
 
             return dictationLength;
