@@ -64,8 +64,10 @@ namespace MivoRio.LocalService
         private Stream CreateResponse(ResponseCode code)
         {
             var ms = new MemoryStream();
-            var bitmap = new Bitmap((int)code, 1);
-            bitmap.Save(ms, ImageFormat.Png);
+            using (var bitmap = new Bitmap((int)code, 1))
+            {
+                bitmap.Save(ms, ImageFormat.Png);
+            }
             ms.Seek(0, SeekOrigin.Begin);
             return ms;
         }

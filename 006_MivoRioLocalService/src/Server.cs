@@ -56,7 +56,10 @@ namespace MivoRio.LocalService
                 DPMControl = new DPMControlClass();
                 DPMControl.Initialize(false);
 
-                TryNextPort();
+                if (!TryNextPort())
+                {
+                    throw new InvalidOperationException("No port could be opened");
+                }
             }
             catch (Exception ex)
             {

@@ -17,7 +17,7 @@ namespace Web.Logging
 		private LogEntityType _logEntityType;
 		private object _logEntityId;
 
-		private LogLevel _logLevel;
+		private LogLevel _logLevel = LogLevel.Debug;
 
 		private string _assembly;
 		private string _className;
@@ -33,8 +33,8 @@ namespace Web.Logging
 		private object _logEntityIdForExit;
 
 		/// <summary>
-		/// Set once by Initialize and shared by every Logger; while it is null the entity type, id
-		/// and level stay as the caller passed them.
+		/// Set once by Initialize and shared by every Logger; while it is null the entity type and id
+		/// stay as the caller passed them and the level is Debug.
 		/// </summary>
 		private static Func<LogEntityType, object, Tuple<LogEntityType, object, LogLevel>> _getLogEnvironmentCallback;
 
@@ -127,11 +127,20 @@ namespace Web.Logging
 
 		public void Info(string message)
 		{
+			if (_logLevel < LogLevel.Info)
+			{
+				return;
+			}
 			EnterpriseTrace.Log(message);
 		}
 
 		public virtual void Debug(string message, bool isEnter = false, bool isExit = false)
 		{
+			// Written only where the level from the environment callback (Debug without one) allows.
+			if (_logLevel < LogLevel.Debug)
+			{
+				return;
+			}
 			// The enter flag wins when both flags are set. " {" and " }" bracket the method's
 			// trace lines.
 			if (isEnter)
@@ -148,6 +157,10 @@ namespace Web.Logging
 
 		public virtual void Debug(Exception exception)
 		{
+			if (_logLevel < LogLevel.Debug)
+			{
+				return;
+			}
 			EnterpriseTrace.LogDebug(exception);
 		}
 

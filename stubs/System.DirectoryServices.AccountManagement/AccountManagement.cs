@@ -57,7 +57,7 @@ namespace System.DirectoryServices.AccountManagement
 		}
 	}
 
-	public class UserPrincipal
+	public class UserPrincipal : IDisposable
 	{
 		private UserPrincipal(string displayName)
 		{
@@ -65,6 +65,10 @@ namespace System.DirectoryServices.AccountManagement
 		}
 
 		public string DisplayName { get; }
+
+		public void Dispose()
+		{
+		}
 
 		/// <summary>The account named DOMAIN\user in the context, or null when there is none.</summary>
 		public static UserPrincipal FindByIdentity(PrincipalContext context, string identityValue)

@@ -32,6 +32,12 @@ namespace Enterprise.Tests
 				Assert.True(result.IsAuthor);
 				Assert.True(result.TSIsEnabled);
 				Assert.Equal(60, web.User.TimezoneOffsetInMinutes);
+
+				// the browser's auto backspace cookie is in milliseconds, the session keeps seconds
+				web.NewRequest("http://localhost/Home/QuerySessionInfo", null, null, "Cookie", "AutoBackspace=2000");
+				result = (SessionInformationResult)web.Controller<HomeController>().QuerySessionInfo(new QuerySessionInfoRequest()).Data;
+				Assert.Equal(2000, result.AutoBackspaceMs);
+				Assert.Equal(2, web.User.AutoBackspace);
 			}
 		}
 	}

@@ -12,6 +12,7 @@ using CyteTro.Web.Common.ViewModels;
 using CyteTro.WebAccess.Web.Controllers;
 using CyteTro.WebAccess.Web.Converters;
 using CyteTro.WebAccess.Web.Converters.ADPCM;
+using CyteTro.WebAccess.Web.Converters.DS2;
 using CyteTro.WebAccess.Web.Helpers;
 using CyteTro.WebAccess.Web.ScriptViewModels;
 using Xunit;
@@ -102,6 +103,9 @@ namespace Enterprise.Tests
 				Assert.True(opened.IsOperationSuccessful, opened.ErrorDescription);
 				byte[] pcm = Pcm(3200, 1);
 				Assert.True(Data<OperationResponseResult>(Chunk(web, Session(), pcm, 0)).IsOperationSuccessful);
+				// a poll while a finish is in progress gets no name yet
+				new MetadataHelper().SetValue("FinishState", "InProgress");
+				Assert.Null(Data<FinalizeUploadDictationResult>(Recorder(web, Session()).FinishedPoll(new EditDictationRequest())).DictationName);
 
 				Assert.True(Data<OperationResponseResult>(Recorder(web, Session()).Finish(new FinishRequest())).IsOperationSuccessful);
 				string name = WaitFinished(web);
@@ -237,7 +241,25 @@ namespace Enterprise.Tests
 					Assert.Equal(recording, System.Text.Encoding.ASCII.GetString(streamed.ToArray()));
 					Assert.Equal(206, HttpContext.Current.Response.StatusCode);
 				}
+				// a range with an end before the file end gives just its bytes
+				using (var audio = ((FileStreamResult)Recorder(web, Session(), null, "Range", "bytes=44-46").Stream()).FileStream)
+				using (var streamed = new MemoryStream())
+				{
+					audio.CopyTo(streamed);
+					Assert.Equal(recording.Substring(0, 3), System.Text.Encoding.ASCII.GetString(streamed.ToArray()));
+				}
 			}
+		}
+
+		/// <summary>All that the converter gives, or what 20 reads give when it doesn't end.</summary>
+		private static byte[] ReadAll(Stream converter)
+		{
+			var read = new MemoryStream();
+			var buffer = new byte[4096];
+			int count;
+			for (int reads = 0; reads < 20 && (count = converter.Read(buffer, 0, buffer.Length)) > 0; reads++)
+				read.Write(buffer, 0, count);
+			return read.ToArray();
 		}
 
 		[Fact]
@@ -264,7 +286,25 @@ namespace Enterprise.Tests
 				Assert.Equal(converter.Length, pcm.Length);
 				Assert.Equal(header + 16 - 4, BitConverter.ToInt32(pcm, 4));
 				Assert.Equal(16, BitConverter.ToInt32(pcm, header));
+
+				// from a byte inside the decoded audio, the rest of the same output
+				using (var fromTheMiddle = new AdpcmConverter(new MemoryStream(adpcm), header + 4 + 6, null))
+					Assert.Equal(pcm.Skip(header + 4 + 6), ReadAll(fromTheMiddle));
 			}
+
+			// audio shorter than its declared length ends after silence up to that length
+			adpcm[16] = 8;
+			using (var converter = new AdpcmConverter(new MemoryStream(adpcm), 0, null))
+				Assert.Equal(converter.Length, ReadAll(converter).Length);
+			// a DS2 (two headers, 100 ms declared) with one audio block of one frame, from its data start at byte 6
+			byte[] ds2 = new byte[3 * 512];
+			ds2[0] = 2;
+			System.Text.Encoding.ASCII.GetBytes("ds2").CopyTo(ds2, 1);
+			ds2[8] = 3;
+			ds2[512 + 18] = 100;
+			new byte[] { 0, 3, 1, 0, 6, 0 }.CopyTo(ds2, 1024);
+			using (var converter = new DS2Converter(new MemoryStream(ds2), 0, null))
+				Assert.Equal(converter.Length, ReadAll(converter).Length);
 		}
 	}
 }

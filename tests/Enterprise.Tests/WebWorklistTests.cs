@@ -9,6 +9,7 @@ using CyteTro.Service.Web.Common.Configuration;
 using CyteTro.WebAccess.Web;
 using CyteTro.WebAccess.Web.Controllers;
 using CyteTro.WebAccess.Web.ScriptViewModels;
+using CyteTro.WebAccess.Web.ScriptViewModels.Folders;
 using Xunit;
 using Zentevik.GALNENIA.SpeechExec.Shared;
 
@@ -34,20 +35,25 @@ namespace Enterprise.Tests
 				Assert.Equal(new[] { "authfinished", "authsuspended" }, page.Folders.First(f => f.id == "treenode_folder_mydictations").children.Select(f => f.id));
 				Assert.Empty(page.Reminders);
 				Assert.NotNull(web.User.LastPageDataLoadTimeUtc);
+
+				// a folder chosen once is marked in that page only; the next load marks My Dictations again
+				var chosen = Page(web, new GetDictationPageRequest { FolderId = "authfinished", SelectedFolder = "authfinished" });
+				Assert.True(chosen.Folders.GetFolderById("authfinished").state.selected);
+				Assert.True(Page(web, new GetDictationPageRequest { FolderId = "treenode_folder_mydictations" }).Folders.GetFolderById("treenode_folder_mydictations").state.selected);
 			}
 		}
 
 		/// <summary>
 		/// The filters compare the dictation's state (as the .xml names it) with the state groups:
 		/// waiting for transcription, suspended, and completed. The archive views look at the
-		/// archive only: today's subfolder, or the archive outside the last week's subfolders.
+		/// archive's ARCH_ subfolders only (today's for the last two days), not at its own files.
 		/// </summary>
 		[Theory]
 		[InlineData(FilteredView.Pending, "treenode_filter_pending", "dict0001.wav")]
 		[InlineData(FilteredView.Suspended, "treenode_filter_suspended", "dict0003.wav")]
 		[InlineData(FilteredView.Finished, "treenode_filter_finished", "dict0002.wav")]
 		[InlineData(FilteredView.ArchiveLastTwoDays, "treenode_archive_last2days", "today.wav")]
-		[InlineData(FilteredView.ArchiveAll, "treenode_archive_all", "older.wav")]
+		[InlineData(FilteredView.ArchiveAll, "treenode_archive_all", "today.wav")]
 		public void FiltersAndArchiveViewsPickTheirDictations(FilteredView view, string folderId, string name)
 		{
 			using (var web = new WebSession())

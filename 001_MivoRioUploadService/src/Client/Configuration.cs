@@ -107,7 +107,8 @@ namespace MivoRio.UploadService.Client
             using (FileStream stream = new FileStream(filePath, FileMode.Create, FileAccess.Write, FileShare.None))
             {
                 stream.Write(HeaderPrefix, 0, HeaderPrefix.Length);
-                using (ICryptoTransform transform = GetEncryptionAlgorithm().CreateEncryptor())
+                using (AesManaged algorithm = GetEncryptionAlgorithm())
+                using (ICryptoTransform transform = algorithm.CreateEncryptor())
                 using (CryptoStream cryptoStream = new CryptoStream(stream, transform, CryptoStreamMode.Write))
                 using (StreamWriter writer = new StreamWriter(cryptoStream, Encoding.UTF8))
                 {
@@ -164,7 +165,8 @@ namespace MivoRio.UploadService.Client
                 {
                     throw new InvalidOperationException("Invalid configuration file: prefix error");
                 }
-                using (ICryptoTransform transform = GetEncryptionAlgorithm().CreateDecryptor())
+                using (AesManaged algorithm = GetEncryptionAlgorithm())
+                using (ICryptoTransform transform = algorithm.CreateDecryptor())
                 using (CryptoStream cryptoStream = new CryptoStream(stream, transform, CryptoStreamMode.Read))
                 using (StreamReader reader = new StreamReader(cryptoStream, Encoding.UTF8))
                 {
@@ -304,6 +306,12 @@ namespace MivoRio.UploadService.Client
                 try
                 {
                     var connectionCodeStore = Configuration.Application.ConnectionCodes;
+                    // Copied under the lock that AddConnectionCode and UpdateConnectionCodes take on
+                    // the same list, so a code added meanwhile can't break the enumeration below.
+                    lock (connectionCodeStore)
+                    {
+                        connectionCodeStore = connectionCodeStore.ToList();
+                    }
                     if (connectionCodeStore.Any())
                     {
                         var existingCodes = (await Task.WhenAll(

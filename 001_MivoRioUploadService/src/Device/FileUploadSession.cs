@@ -54,8 +54,11 @@ namespace MivoRio.UploadService.Device
 				}
 
 				var newSession = new FileUploadSession(deviceInfo);
-				// Only installs the new session when none is set; a second call while one is
-				// active throws instead of starting a parallel run.
+				// A session kept pending after a failed run gives way to the new one; a second call
+				// while one is running throws instead of starting a parallel run.
+				var pendingSession = CurrentSession;
+				if (pendingSession != null && pendingSession.IsPendingFailedUpload != 0)
+					Interlocked.CompareExchange(ref CurrentSession, null, pendingSession);
 				if (Interlocked.CompareExchange(ref CurrentSession, newSession, null) == null)
 					newSession.Execute(true);
 				else

@@ -84,9 +84,10 @@ namespace MivoRio.UploadService.UI
 				return null;
 			}
 
-			// SingleOrDefault throws if two regions each report exactly one session with a session
-			// id, so that case never reaches the selection dialog.
-			var regionSingleSession = sessionResults.SingleOrDefault(x => !string.IsNullOrEmpty(x.SessionId) && x.Sessions.Length == 1);
+			// Only when exactly one region reports exactly one session with a session id is it used
+			// without asking; two such regions go to the selection dialog.
+			var singleSessionRegions = sessionResults.Where(x => !string.IsNullOrEmpty(x.SessionId) && x.Sessions.Length == 1).ToArray();
+			var regionSingleSession = singleSessionRegions.Length == 1 ? singleSessionRegions[0] : null;
 			if (regionSingleSession != null)
 			{
 				logger.Info("single active session found");
@@ -138,7 +139,7 @@ namespace MivoRio.UploadService.UI
 
 			// The second query is narrowed to the chosen connection code, subscription and user,
 			// so it is expected to return exactly that one session.
-			if (sessionInfo2.Sessions.All(x => x == null))
+			if (sessionInfo2?.Sessions == null || sessionInfo2.Sessions.All(x => x == null))
 			{
 				logger.Info("no active session found after filtering");
 				return null;

@@ -133,7 +133,7 @@ namespace CyteTro.WebAccess.Web.CacheManagement
             Trace.LogEnter("DictationCacheManager", "StartAddDictationsToCache", "folderPath: {0}", folderPath);
 
             // The task is created unstarted and is only started below if no refresh is already
-            // running, so a caller may get back a task that never runs.
+            // running.
             var refreshCacheTask = new Task(() =>
             {
                 AddDictationsToCacheForFolder(folderPath);
@@ -152,18 +152,21 @@ namespace CyteTro.WebAccess.Web.CacheManagement
 
 
             FolderCacheItem folderCacheItem = null;
-            // Check and set are separate steps, so two callers arriving together can both see a
-            // state other than BeingRefreshed and start two refreshes.
-            if (!_cache.TryGetValue(CleanFolderPath(folderPath), out folderCacheItem) || folderCacheItem.FolderAccessibleState != FolderAccessibleState.BeingRefreshed)
+            // Check and set are done under one lock, so of two callers arriving together only one
+            // starts a refresh.
+            lock (_cache)
             {
-                AddOrUpdateFolderCacheItem(folderPath, FolderAccessibleState.BeingRefreshed);
+                if (!_cache.TryGetValue(CleanFolderPath(folderPath), out folderCacheItem) || folderCacheItem.FolderAccessibleState != FolderAccessibleState.BeingRefreshed)
+                {
+                    AddOrUpdateFolderCacheItem(folderPath, FolderAccessibleState.BeingRefreshed);
 
-                refreshCacheTask.Start();
+                    refreshCacheTask.Start();
+                }
             }
 
-            // If a refresh was already running, this task was never started, so waiting on it only
-            // returns after the full timeout.
-            return refreshCacheTask;
+            // If a refresh was already running, this task was never started; a completed task is
+            // returned instead, so nobody waits on it.
+            return refreshCacheTask.Status == TaskStatus.Created ? Task.CompletedTask : refreshCacheTask;
         }
 
         public void StartRefresh(string folderPath)

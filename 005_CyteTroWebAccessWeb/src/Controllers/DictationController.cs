@@ -123,10 +123,9 @@ namespace CyteTro.WebAccess.Web.Controllers
                         {
                             var userRole = userInfo.Role;
 
-                            // The indexer requires every collected folder id to exist in
-                            // UserFolders; an id that is missing throws and ends in the error
-                            // result below.
-                            var availabelFolders = folders.Where(it => { return userFolders[it.data.DetailedInfo.FolderId].FolderPathAvailable; }).ToArray();
+                            // A collected folder id missing from UserFolders counts as
+                            // unavailable, as in step 3 below.
+                            var availabelFolders = folders.Where(it => { return userFolders.ContainsKey(it.data.DetailedInfo.FolderId) && userFolders[it.data.DetailedInfo.FolderId].FolderPathAvailable; }).ToArray();
                             logger.Info("  subfolders availableFolders Where finished");
 
                             string currentLanguage = LanguageHelper.GetAndMapCookieLang();
@@ -151,7 +150,7 @@ namespace CyteTro.WebAccess.Web.Controllers
                             {
                                 var folderInfo = subfolder.data.DetailedInfo;
                                 // A folder unknown to UserFolders is treated as unavailable and
-                                // shown disabled, instead of failing like the lookup above.
+                                // shown disabled.
                                 bool isSubfolderAvailable = userFolders.ContainsKey(folderInfo.FolderId) ? userFolders[folderInfo.FolderId].FolderPathAvailable : false;
                                 if (!isSubfolderAvailable)
                                     subfolder.state = new FolderState { disabled = true };

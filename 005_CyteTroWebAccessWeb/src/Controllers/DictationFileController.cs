@@ -237,9 +237,22 @@ namespace CyteTro.WebAccess.Web.Controllers
                 // A zero end means the client asked for everything from rangeFrom onward, so the
                 // last byte index is used. For a 1000-byte file with "bytes=200-", the end becomes
                 // 999, Content-Length becomes 800, and Content-Range becomes "bytes 200-999/1000".
-                if (rangeTo == 0L)
+                // An end at or past the file end is taken the same way.
+                if (rangeTo == 0L || rangeTo >= sizeInBytes)
                 {
                     rangeTo = sizeInBytes - 1L;
+                }
+                else
+                {
+                    // An end before the file end: only the bytes up to it are sent.
+                    var rangeBytes = new byte[rangeTo - rangeFrom + 1L];
+                    int read = 0, count;
+                    while (read < rangeBytes.Length && (count = contentStream.Read(rangeBytes, read, rangeBytes.Length - read)) > 0)
+                    {
+                        read += count;
+                    }
+                    contentStream.Dispose();
+                    contentStream = new System.IO.MemoryStream(rangeBytes, 0, read);
                 }
                 // Output buffering is turned off so the audio goes to the client as it is read
                 // rather than being held in memory for the whole range.

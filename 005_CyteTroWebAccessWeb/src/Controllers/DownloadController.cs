@@ -26,9 +26,9 @@ namespace CyteTro.WebAccess.Web.Controllers
             Trace.LogEnter(nameof(DownloadController), nameof(Download));
 
             string folderPath = OF.GetInstance<FolderHelper>().GetResolvedPathByDirectoryID(id);
-            string hierarchy = HttpUtility.UrlDecode(Request.QueryString["hierarchy"]);
+            string hierarchy = Request.QueryString["hierarchy"];
             bool isAttachment = bool.Parse(Request.QueryString["isAttachment"]);
-            string dictationName = HttpUtility.UrlDecode(Request.QueryString["dictationName"]);
+            string dictationName = Request.QueryString["dictationName"];
 
             string dictFullPath = Path.Combine(folderPath, hierarchy, dictationName);
 
@@ -66,13 +66,22 @@ namespace CyteTro.WebAccess.Web.Controllers
                 List<ZipFileResult.ZipItemSource> itemPathAndStreams = new List<ZipFileResult.ZipItemSource>(archiveFilesPaths.Length);                
 
                 //valid and open
-                foreach (string filePath in archiveFilesPaths)
+                try
                 {
-                    if (!string.IsNullOrEmpty(filePath))
+                    foreach (string filePath in archiveFilesPaths)
                     {
-                        itemPathAndStreams.Add(new ZipFileResult.ZipItemSource(Path.GetFileName(filePath), new FileStream(filePath, FileMode.Open, FileAccess.Read)));
-                    }
-                }                
+                        if (!string.IsNullOrEmpty(filePath))
+                        {
+                            itemPathAndStreams.Add(new ZipFileResult.ZipItemSource(Path.GetFileName(filePath), new FileStream(filePath, FileMode.Open, FileAccess.Read)));
+                        }
+                    }                
+                }
+                catch
+                {
+                    // The files opened before the one that failed are closed again.
+                    itemPathAndStreams.ForEach(item => item.Stream.Dispose());
+                    throw;
+                }
 
                 return new ZipFileResult(Path.ChangeExtension(dictationName, "zip") ?? "", itemPathAndStreams);
             }                        

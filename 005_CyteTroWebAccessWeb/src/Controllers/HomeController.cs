@@ -132,7 +132,7 @@ namespace CyteTro.WebAccess.Web.Controllers
 					if (Request.Cookies["AutoBackspace"] != null)
 					{
 						int.TryParse(Request.Cookies["AutoBackspace"].Value, out autoBackspace);
-						userInfoProvider.AutoBackspace = autoBackspace;
+						userInfoProvider.AutoBackspace = autoBackspace / 1000;
 					}
 					else
 					{
@@ -253,7 +253,7 @@ namespace CyteTro.WebAccess.Web.Controllers
 
 		private string replacePlaceHolder(string original, string placeHolder, string placeHolderValue)
 		{
-			return original.ToLower().Replace(placeHolder.ToLower(), placeHolderValue);
+			return System.Text.RegularExpressions.Regex.Replace(original, System.Text.RegularExpressions.Regex.Escape(placeHolder), placeHolderValue, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 		}
 
 		private string getRoleStringForHelpURL(UserRole userRole)

@@ -32,7 +32,7 @@ namespace CyteTro.WebAccess.Web.Controllers
 		{
 			using (var logger = Logger.GetLogger(MethodBase.GetCurrentMethod(), $"id: {id}"))
 			{
-                var fullPath = System.Web.HttpUtility.UrlDecode(Request.QueryString["path"]);
+                var fullPath = Request.QueryString["path"];
 
                 var userInformationProvider = OF.GetInstance<InfoProvider.UserInformationProvider>();
                 if (!userInformationProvider.UserFolders.Values.Any(x => x.FolderPathAvailable && !string.IsNullOrEmpty(x.ResolvedPath) && IsInsideFolder(x.ResolvedPath, fullPath)))
@@ -42,30 +42,42 @@ namespace CyteTro.WebAccess.Web.Controllers
                 }
 
                 var fileStream = new FileStream(fullPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-				var sizeInBytes = (int)fileStream.Length;
-				if (sizeInBytes <= 0)
+				FileStreamResult filestreamresult = null;
+				try
 				{
-					logger.Error("sizeInBytes <= 0", null);
-					return new HttpStatusCodeResult(HttpStatusCode.PreconditionFailed);
+					var sizeInBytes = (int)fileStream.Length;
+					if (sizeInBytes <= 0)
+					{
+						logger.Error("sizeInBytes <= 0", null);
+						return new HttpStatusCodeResult(HttpStatusCode.PreconditionFailed);
+					}
+
+					var range = ParseRange();
+
+					var props = new AudioPropertiesFromStreaming(fullPath);
+
+					if (props.Encrypted)
+					{
+						return new HttpStatusCodeResult(HttpStatusCode.UnsupportedMediaType);
+					}
+
+					var audioHeaderData = OF.GetInstance<DictationHelper>().GetAudioHeaderData(props);
+
+					// Get filestreamresult using decoders.
+					filestreamresult = GetAudioFileStream(audioHeaderData, fileStream, id, range.From, ref sizeInBytes, this.Response);
+
+					AddHeaders(range, sizeInBytes);
+
+					return filestreamresult;
 				}
-
-				var range = ParseRange();
-
-				var props = new AudioPropertiesFromStreaming(fullPath);
-
-				if (props.Encrypted)
+				finally
 				{
-					return new HttpStatusCodeResult(HttpStatusCode.UnsupportedMediaType);
+					// The result disposes the file stream once it is sent; without one it is closed here.
+					if (filestreamresult == null)
+					{
+						fileStream.Dispose();
+					}
 				}
-
-				var audioHeaderData = OF.GetInstance<DictationHelper>().GetAudioHeaderData(props);
-
-				// Get filestreamresult using decoders.
-                var filestreamresult = GetAudioFileStream(audioHeaderData, fileStream, id, range.From, ref sizeInBytes, this.Response);
-
-                AddHeaders(range, sizeInBytes);
-
-                return filestreamresult;
 			}
 		}
 
@@ -180,14 +192,19 @@ namespace CyteTro.WebAccess.Web.Controllers
 				return new HttpStatusCodeResult(HttpStatusCode.Forbidden);
 			}
 
-			using (FileStream outStream = new FileStream(tmpAttachmentFullPath, FileMode.Create))
+			try
 			{
-				await Request.GetBufferlessInputStream(true).CopyToAsync(outStream);
+				using (FileStream outStream = new FileStream(tmpAttachmentFullPath, FileMode.Create))
+				{
+					await Request.GetBufferlessInputStream(true).CopyToAsync(outStream);
+				}
+
+				OF.GetInstance<DictationPropertyControl>().GetDictationControllerFileManager().AttachDocument(dictationFullPath, "MainDocumentFileName", tmpAttachmentFullPath);
 			}
-
-			OF.GetInstance<DictationPropertyControl>().GetDictationControllerFileManager().AttachDocument(dictationFullPath, "MainDocumentFileName", tmpAttachmentFullPath);
-
-			new FileInfo(tmpAttachmentFullPath).Delete();
+			finally
+			{
+				new FileInfo(tmpAttachmentFullPath).Delete();
+			}
 
 			return new HttpStatusCodeResult(HttpStatusCode.OK);
 		}

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Web;
 using Web.Logging;
@@ -53,6 +54,13 @@ namespace CyteTro.WebAccess.Web.Converters
 		{
 			using (Logger log = Logger.GetLogger(MethodInfo.GetCurrentMethod(), ""))
 			{
+				// A chunk across the range start is queued from the range start on.
+				if (ConvertedByteCount < _rangeFrom && ConvertedByteCount + data.Length > _rangeFrom)
+				{
+					data = data.Skip(_rangeFrom - ConvertedByteCount).ToArray();
+					ConvertedByteCount = _rangeFrom;
+				}
+
 				// Bytes before the requested range start are counted but not queued, so
 				// ConvertedByteCount keeps tracking the position in the full output.
 				if (ConvertedByteCount >= _rangeFrom)
@@ -204,10 +212,10 @@ namespace CyteTro.WebAccess.Web.Converters
 					headerContent[7] = headerToAppend[3];
 					_output.Write(headerContent, 0, headerContent.Length);
 					_output.Write(rawPcmLength, 0, rawPcmLength.Length);
-					// The header counts toward the cap and the range start, so later audio
-					// continues after it.
-					ConvertedByteCount = headerContent.Length + rawPcmLength.Length;
 				}
+				// The header counts toward the cap and the range start, also when a later range
+				// skips it, so the audio continues after it.
+				ConvertedByteCount = headerContent.Length + 4;
 			}
 		}
 	}

@@ -406,13 +406,19 @@ namespace CyteTro.WebAccess.Web.Helpers
 
                 // WriteCompleteAudioFile reads from position 0, so complete.wav includes the WAV
                 // header of original.wav.
-                int dictationLength = WriteCompleteAudioFile(appendStream, chunks);
-
-                // The append stream has to be released before DeleteRecordingData removes the
-                // append file.
-                if (appendStream != null)
+                int dictationLength;
+                try
                 {
-                    appendStream.Dispose();
+                    dictationLength = WriteCompleteAudioFile(appendStream, chunks);
+                }
+                finally
+                {
+                    // The append stream has to be released before DeleteRecordingData removes the
+                    // append file, and also when writing the complete file fails.
+                    if (appendStream != null)
+                    {
+                        appendStream.Dispose();
+                    }
                 }
 
                 string tempAudioFilePath = CopyDictationToFinishedFolderWithTempName(finishFolderPath, finishOrSuspendParams.DomainUserName, recordingInformationManager);
@@ -713,8 +719,9 @@ namespace CyteTro.WebAccess.Web.Helpers
                 FinishState fs = (FinishState)Enum.Parse(typeof(FinishState), finishState);
                 string actualDictationID = MetadataHelper.GetValue("DictationID");
                 // Finished counts only for the dictation ID the caller is polling. Any other ID falls
-                // through to the default result.
-                if (fs == FinishState.Finished && actualDictationID == dictationID)
+                // through to the default result. A finish still in progress answers as Finished,
+                // with no name yet, so the client polls again.
+                if ((fs == FinishState.Finished && actualDictationID == dictationID) || fs == FinishState.InProgress)
                 {
                     return new FinalizeUploadDictationResult() { IsOperationSuccessful = true, DictationName = null, NewDictationID = null };
                 }
@@ -1018,11 +1025,17 @@ namespace CyteTro.WebAccess.Web.Helpers
                     appendStream = OpenFileForRead(AppendFilePath);
                 }
 
-                int dictationLength = WriteCompleteAudioFile(appendStream, chunks);
-
-                if (appendStream != null)
+                int dictationLength;
+                try
                 {
-                    appendStream.Dispose();
+                    dictationLength = WriteCompleteAudioFile(appendStream, chunks);
+                }
+                finally
+                {
+                    if (appendStream != null)
+                    {
+                        appendStream.Dispose();
+                    }
                 }
 
                 string tempAudioFilePath = CopyDictationToFinishedFolderWithTempName(dictationFolderPath, finishOrSuspendParams.DomainUserName, recordingInformationManager);

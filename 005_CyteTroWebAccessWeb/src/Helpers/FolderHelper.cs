@@ -54,8 +54,7 @@ namespace CyteTro.WebAccess.Web.Helpers
         private List<CyteTro.WebAccess.Web.ScriptViewModels.Folders.Folder> GetDetailedInfoForFolders(
             WebAccessFolderType[] folderTypes)
         {
-            UserInformationProvider userInfoProv = OF.GetInstance<UserInformationProvider>();
-            var userFolders = userInfoProv.UserFolders;
+            var userFolders = _userInfoProv.UserFolders;
 
             var folders = new List<CyteTro.WebAccess.Web.ScriptViewModels.Folders.Folder>();
 
@@ -157,22 +156,20 @@ namespace CyteTro.WebAccess.Web.Helpers
                 }
 
                 // Add "Selected" attribute on the folder selected by the user
-                if (!string.IsNullOrWhiteSpace(folderIDToReselect) && folderIDToReselect != Guid.Empty.ToString())
+                bool isFolderToReselect = !string.IsNullOrWhiteSpace(folderIDToReselect) && folderIDToReselect != Guid.Empty.ToString();
+                if (isFolderToReselect)
                 {
                     foldersRoot.SelectFolder(folderIDToReselect);
                 }
 
-                // The raw value is kept even when it was whitespace or an empty GUID; only null
-                // falls back to My Dictations.
-                SelectedFolderID = folderIDToReselect ?? FolderIdMyDictations;
+                // Without a folder to reselect (null, whitespace or an empty GUID) it is My Dictations.
+                SelectedFolderID = isFolderToReselect ? folderIDToReselect : FolderIdMyDictations;
                 return foldersRoot.ToArray();
             }
             catch (Exception ex)
             {
                 Trace.LogError(ex);
-                // Rethrowing with "throw ex" resets the stack trace, so the logged exception is
-                // the only record of where the error came from.
-                throw ex;
+                throw;
             }
         }
 

@@ -75,7 +75,7 @@ namespace CyteTro.WebAccess.Web.Helpers
 		private IEnumerable<ISearchDictation> ArchiveAll(GetDictationPageParams queryParams)
 		{
 			return queryParams.Context.Dictations
-				.Where(d => !d.FolderID.StartsWith(FolderHelper.ArchiveSubfolderNamePrefix));
+				.Where(d => d.FolderID.StartsWith(FolderHelper.ArchiveSubfolderNamePrefix));
 		}
 
 		public bool IsFilter(GetDictationPageRequest r)
@@ -239,14 +239,14 @@ namespace CyteTro.WebAccess.Web.Helpers
 
 				// Field and term must both be non-blank. Otherwise the view's subset is returned
 				// without a search.
-				if (!string.IsNullOrWhiteSpace(r.SearchField) && !string.IsNullOrWhiteSpace(r.SearchTerm))
+				if (!string.IsNullOrWhiteSpace(r?.SearchField) && !string.IsNullOrWhiteSpace(r.SearchTerm))
 				{
 					dictations = SearchQuery(dictations, r);
 				}
 
 				// With ApplyCount set, the result is neither sorted nor paged, so it covers every
 				// match. The search runs before paging, so pages hold only matches.
-				if (!queryParams.ApplyCount)
+				if (!queryParams.ApplyCount && r != null)
 				{
 					dictations = queryParams.DictationRepository.ApplySorting(dictations, r.SortByField, r.SortDescending);
 					dictations = queryParams.DictationRepository.ApplySkipAndTakeToQuery(dictations, r.RequestedPageNumber, r.RequestedPageSize);

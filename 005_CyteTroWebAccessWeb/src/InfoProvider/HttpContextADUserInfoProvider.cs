@@ -63,13 +63,15 @@ namespace CyteTro.WebAccess.Web.InfoProvider
 			try
 			{
         // A new domain context is created per call, so each lookup contacts the directory.
-        UserPrincipal results = UserPrincipal.FindByIdentity(new PrincipalContext(ContextType.Domain), userIdentity);
-
-				if (results != null)
-				{
-					return results.DisplayName;
-				}
-				return null;
+        using (var context = new PrincipalContext(ContextType.Domain))
+        using (UserPrincipal results = UserPrincipal.FindByIdentity(context, userIdentity))
+        {
+					if (results != null)
+					{
+						return results.DisplayName;
+					}
+					return null;
+        }
 			}
 			catch (Exception ex)
 			{

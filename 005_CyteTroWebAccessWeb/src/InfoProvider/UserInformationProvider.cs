@@ -161,7 +161,7 @@ namespace CyteTro.WebAccess.Web.InfoProvider
 
         /// <summary>
         /// Auto backspace of the player: seconds from the user's settings; the session info
-        /// request overwrites it with the browser's cookie value.
+        /// request overwrites it with the browser's cookie value (milliseconds) in seconds.
         /// </summary>
         public int AutoBackspace
         {

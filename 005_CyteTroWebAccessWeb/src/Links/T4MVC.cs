@@ -152,7 +152,7 @@ namespace Links
                     return T4MVCHelpers.ProcessVirtualPath(URLPATH + "/" + fileName);
                 }
 
-                public static readonly string jquery_d_ts = T4MVCHelpers.IsProduction() && System.Web.Mvc.T4Extensions.FileExists("~/Scripts/typings/jquery/jquery.d.min.js") ? Url("jquery.d.min.js") : Url("jquery.d.js");
+                public static readonly string jquery_d_ts = Url("jquery.d.ts");
             }
             [System.CodeDom.Compiler.GeneratedCode("T4MVC", "2.0"), System.Diagnostics.DebuggerNonUserCode]
             public static class jstree

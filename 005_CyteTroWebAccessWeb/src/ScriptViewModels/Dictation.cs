@@ -194,7 +194,7 @@ namespace CyteTro.WebAccess.Web.ScriptViewModels
                 path = path.TrimEnd('\\');
                 // With no backslash left, LastIndexOf returns -1 and the whole path is used.
                 var rootFolderName = path.Substring(path.LastIndexOf('\\') + 1);
-                return Path.Combine(rootFolderName, hierarchy);
+                return Path.Combine(rootFolderName, hierarchy ?? "");
             }
             return hierarchy;
         }

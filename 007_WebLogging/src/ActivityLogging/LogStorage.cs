@@ -54,9 +54,9 @@ namespace Web.Logging.ActivityLogging
 			_fileName = fileName;
 
 			var directory = Path.GetDirectoryName(_fileName);
-			// GetDirectoryName yields null for a root path, and Directory.Exists(null) is false;
-			// CreateDirectory(null) then throws.
-			if (!Directory.Exists(directory))
+			// GetDirectoryName yields null for a root path and "" for a plain file name; both
+			// mean a folder that is already there.
+			if (!string.IsNullOrEmpty(directory) && !Directory.Exists(directory))
 			{
 				Directory.CreateDirectory(directory);
 			}
@@ -116,7 +116,20 @@ namespace Web.Logging.ActivityLogging
 				foreach (var group in groupedByTableName)
 				{
 					var listInProcess = group.LogItems.ToList();
-					TransferLogsToStorage(listInProcess);
+					// A failed write (the file locked, say) is tried again RetryCount times in all,
+					// RetrySleepSeconds apart, so the swapped-out items aren't lost at once.
+					for (int attempt = 1; ; attempt++)
+					{
+						try
+						{
+							TransferLogsToStorage(listInProcess);
+							break;
+						}
+						catch (IOException) when (attempt < RetryCount)
+						{
+							Thread.Sleep(TimeSpan.FromSeconds(RetrySleepSeconds));
+						}
+					}
 				}
 			}
 			catch (Exception e)

@@ -134,7 +134,9 @@ namespace CyteTro.WebAccess.Web.Converters.ADPCM
             h = al1 << 2;
             if (h > 32767) h = 32767;
             else if (h < -32768) h = -32768;
-            l = ((sg0 == sg1) ? -(h) : h) >> 7;
+            l = ((sg0 == sg1) ? -(h) : h);
+            if (l > 32767) l = 32767;
+            l = l >> 7;
             h = ((sg0 == sg2) ? 128 : -128) + l;
             l = al2 * 127 >> 7;
 

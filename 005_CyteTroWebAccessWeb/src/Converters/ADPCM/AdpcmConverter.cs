@@ -62,11 +62,8 @@ namespace CyteTro.WebAccess.Web.Converters.ADPCM
                     }
                     else
                     {
-                        for (int i = 0; i < count; i++)
-                        {
-                            buffer[offset + i] = 0;
-                        }
-                        return count;
+                        // Past the end of the input, silence fills the output up to the full length.
+                        AppendToOutput(new byte[count]);
                     }
                 }
                 return base.Read(buffer, offset, count);

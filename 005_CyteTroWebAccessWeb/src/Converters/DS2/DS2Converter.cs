@@ -35,20 +35,16 @@ namespace CyteTro.WebAccess.Web.Converters.DS2
 				AppendToOutput(_result);
 			}
 
-			// After the end of the DS2 data, Read always returns the full count as silence, and
-			// anything still queued is not returned.
+			// After the end of the DS2 data, silence is queued behind what is left, up to the full
+			// length, so the output has the announced length and then ends.
 			if (nResult == DSSFile.DSSLIB_ENDOFFILE)
 			{
-				for (int i = 0; i < count; i++)
+				while (_output.Length < count && ConvertedByteCount < _fullFileLength)
 				{
-					buffer[offset + i] = 0x00;
+					AppendToOutput(new byte[count]);
 				}
-				return count;
 			}
-			else
-			{
-				return base.Read(buffer, offset, count);
-			}
+			return base.Read(buffer, offset, count);
 		}
 	}
 }

@@ -59,12 +59,9 @@ namespace CyteTro.WebAccess.Web.ScriptViewModels.Folders
         {
             foreach (var folder in folders)
             {
-                // Creates a new state instead of writing into a missing one; shared static states
-                // would be changed if assigned.
-                if (folder.state == null)
-                {
-                    folder.state = new FolderState();
-                }
+                // Each folder gets its own copy of its state, so the shared static states
+                // (Folder.OpenedSelected and the like) are never written.
+                folder.state = new FolderState { opened = folder.state?.opened ?? false, disabled = folder.state?.disabled ?? false };
 
                 folder.state.selected = folder.id == id;
 

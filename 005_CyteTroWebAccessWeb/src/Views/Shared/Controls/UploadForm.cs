@@ -446,7 +446,8 @@ WriteLiteral(@""")
                     WebAccess.TypeScript.UploadManagement.UploadFormVM.I().SetAuthorEnabled(true);
                     return;
                 } catch (e) {
-
+                    // No item chosen for the typed text
+                    WebAccess.TypeScript.UploadManagement.UploadFormVM.I().SetAuthorEnabled(false);
                 }
                 //}
 

@@ -332,7 +332,7 @@ namespace CyteTro.Service.Logic.Audio
       // points at the first audio block.
       for (int i = 0; i < NumberOfHeaders - 2; i++)
       {
-        _inputStream.Read(buffer, 0, buffer.Length);
+        ReadBlock(buffer);
       }
       return DSSLIB_OK;
     }
