@@ -240,17 +240,17 @@ namespace CyteTro.Service.Logic.Audio
     /// </summary>
     private bool IsZentevik(byte[] buf)
     {
-      return GetInt(_Header1, 8) == Zentevik_LicenseeID_Value;
+      return GetInt(_Header1, Header1_LicenseeId_Index) == Zentevik_LicenseeID_Value;
     }
 
     private bool IsOlympus(byte[] buf)
     {
-      return GetInt(_Header1, 8) == Olympus_LicenseeID_Value;
+      return GetInt(_Header1, Header1_LicenseeId_Index) == Olympus_LicenseeID_Value;
     }
 
     private bool IsGrundig(byte[] buf)
     {
-      return GetInt(_Header1, 8) == Grundig_LicenseeID_Value;
+      return GetInt(_Header1, Header1_LicenseeId_Index) == Grundig_LicenseeID_Value;
     }
 
     private bool IsDss()
@@ -276,16 +276,16 @@ namespace CyteTro.Service.Logic.Audio
         throw new Exception("No valid dss or ds2 header found.");
       }
 
-      LicenseeId = GetInt(_Header1, 8);
+      LicenseeId = GetInt(_Header1, Header1_LicenseeId_Index);
       if (IsOlympus(_Header1))
       {
         TotalLengthInMs = GetInt(_Header2, 0);
       }
       else if (IsZentevik(_Header1))
       {
-        TotalLengthInMs = GetInt(_Header2, 18);
+        TotalLengthInMs = GetInt(_Header2, Header2_LengthOfDictation_Index);
         Created = GetDateTime(_Header1, Header1_Created_Index);
-        ProductId = GetShort(_Header2, 2);
+        ProductId = GetShort(_Header2, Header2_ProductId_Index);
 
         if (IsDs2())
         {
@@ -314,12 +314,12 @@ namespace CyteTro.Service.Logic.Audio
         throw new Exception("Invalid audio length in file.");
       }
 
-      NumberOfHeaders = _Header1[0];
+      NumberOfHeaders = _Header1[Header1_NumberOfHeaders_Index];
       if (IsZentevik(_Header1) && NumberOfHeaders >= 2)
       {
         // Quality play is set only for Zentevik files with at least two headers, when the
         // compression mode is 6.
-        _IsQualityPlay = GetShort(_Header2, 16) == 6;
+        _IsQualityPlay = GetShort(_Header2, Header2_CompressionMode_Index) == 6;
       }
 
       // Next blocks in stream are header3, header4, .. header[n]
