@@ -46,9 +46,9 @@ namespace CyteTro.Service.Logic.Audio
     public static int DSSLIB_ENDOFFILE = 10000;
     public static int DSS_BlockSize = 512;
 
-    private const byte Zentevik_LicenseeID_Value = (byte)3;
-    private const byte Olympus_LicenseeID_Value = (byte)2;
-    private const byte Grundig_LicenseeID_Value = (byte)1;
+    private const byte Zentevik_LicenseeID_Value = 3;
+    private const byte Olympus_LicenseeID_Value = 2;
+    private const byte Grundig_LicenseeID_Value = 1;
 
     // First Block of Header
     private const int Header1_NumberOfHeaders_Index = 0;
