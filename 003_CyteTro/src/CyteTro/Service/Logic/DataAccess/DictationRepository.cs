@@ -100,8 +100,7 @@ namespace CyteTro.Service.Logic.DataAccess
 
         public IEnumerable<ISearchDictation> GetReminders(IEnumerable<ISearchDictation> baseDictationQuery, DateTime? lastPageDataLoadTimeUtc)
         {
-            var res = baseDictationQuery.Where(dict => (lastPageDataLoadTimeUtc.HasValue && dict.LastChangeDateTimeUtc >= lastPageDataLoadTimeUtc)).OrderByDescending(dict => dict.LastChangeDateTimeUtc).Take(3);
-            return res;
+            return baseDictationQuery.Where(dict => (lastPageDataLoadTimeUtc.HasValue && dict.LastChangeDateTimeUtc >= lastPageDataLoadTimeUtc)).OrderByDescending(dict => dict.LastChangeDateTimeUtc).Take(3);
         }
     }
 }
