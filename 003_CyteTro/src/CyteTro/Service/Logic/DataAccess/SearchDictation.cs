@@ -41,7 +41,7 @@ namespace CyteTro.Service.Logic.DataAccess
                     case (int)DictationState.Created:
                     case (int)DictationState.Saved:
                     case (int)DictationState.Subscribed:
-                        return /*Created*/10;
+                        return DictationStates.StateGroupPending;
                     case (int)DictationState.InProduction:
                     case (int)DictationState.SupportRequired:
                     case (int)DictationState.Stopped:
@@ -49,7 +49,7 @@ namespace CyteTro.Service.Logic.DataAccess
                     case (int)DictationState.ToTranscribe:
                     case (int)DictationState.Queued:
                     case (int)DictationState.Assigned:
-                        return /*ToTranscribe*/20;
+                        return DictationStates.StateGroupSuspended;
                     case (int)DictationState.Finished:
                     case (int)DictationState.Submitted:
                     case (int)DictationState.PendingApproval:
