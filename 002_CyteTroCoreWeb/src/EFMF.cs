@@ -13,9 +13,7 @@ namespace CyteTro.Core.Web
             var oCtx = OF.GetInstance<EFContextInterfaceType, EFContextRealType>(paramForContext);
             // A registered MgrType is returned as is, ignoring oCtx; otherwise its constructor
             // receives oCtx.
-            var oMgr = OF.GetInstance<MgrType>(oCtx);
-
-            return oMgr;
+            return OF.GetInstance<MgrType>(oCtx);
         }
     }
 }

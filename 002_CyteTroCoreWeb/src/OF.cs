@@ -9,8 +9,7 @@ namespace CyteTro.Core.Web
         private static Dictionary<Type, object> _objects = new Dictionary<Type, object>();
 
         public static bool ContainsInstance<T>() {
-            var oType = typeof(T);
-            return _objects.ContainsKey(oType);
+            return _objects.ContainsKey(typeof(T));
         }
 
         [DebuggerStepThrough]
