@@ -83,16 +83,16 @@ namespace MivoRio.UploadService.Lib
                 return;
             }
 
-            var winApiMessageStructure = new WinApi.FLASHWINFO();
-            winApiMessageStructure.cbSize = Convert.ToUInt32(Marshal.SizeOf(winApiMessageStructure));
-            winApiMessageStructure.hwnd = this.Window.HWND;
+            var flashInfo = new WinApi.FLASHWINFO();
+            flashInfo.cbSize = Convert.ToUInt32(Marshal.SizeOf(flashInfo));
+            flashInfo.hwnd = this.Window.HWND;
             // Flashes both caption and taskbar button ten times at the default cursor blink rate
             // (timeout 0).
-            winApiMessageStructure.dwFlags = 3; // FLASHW_ALL
-            winApiMessageStructure.uCount = 10;
-            winApiMessageStructure.dwTimeout = 0;
+            flashInfo.dwFlags = 3; // FLASHW_ALL
+            flashInfo.uCount = 10;
+            flashInfo.dwTimeout = 0;
 
-            WinApi.FlashWindowEx(ref winApiMessageStructure);
+            WinApi.FlashWindowEx(ref flashInfo);
         }
 
         void Window_Closed(object sender, EventArgs e)
@@ -111,15 +111,15 @@ namespace MivoRio.UploadService.Lib
         {
             logger.Enter();
 
-            var winApiMessageStructure = new WinApi.FLASHWINFO();
-            winApiMessageStructure.cbSize = Convert.ToUInt32(Marshal.SizeOf(winApiMessageStructure));
-            winApiMessageStructure.hwnd = this.Window.HWND;
+            var flashInfo = new WinApi.FLASHWINFO();
+            flashInfo.cbSize = Convert.ToUInt32(Marshal.SizeOf(flashInfo));
+            flashInfo.hwnd = this.Window.HWND;
             // Flags 0 stops any flashing still running when the user brings the window forward.
-            winApiMessageStructure.dwFlags = 0;
-            winApiMessageStructure.uCount = 0;
-            winApiMessageStructure.dwTimeout = 0;
+            flashInfo.dwFlags = 0;
+            flashInfo.uCount = 0;
+            flashInfo.dwTimeout = 0;
 
-            WinApi.FlashWindowEx(ref winApiMessageStructure);
+            WinApi.FlashWindowEx(ref flashInfo);
         }
     }
 }
