@@ -132,14 +132,14 @@ namespace MivoRio.UploadService.UI
 			#region UserId und ConnectionCode aus dem LogOn entnehmen, get session info.
 			//RegioId setzen, sonst funktioniert es nicht
 
-			var sessionInfo2 = await (await WebAccessClient.GetByConnectionCode(selectionVM.SelectedSession.ConnectionCode)).GetSession(
+			var filteredSessions = await (await WebAccessClient.GetByConnectionCode(selectionVM.SelectedSession.ConnectionCode)).GetSession(
 															new[] { selectionVM.SelectedSession.ConnectionCode },
 															selectionVM.SelectedSession.SubscriptionId,
 															selectionVM.SelectedSession.UserId);
 
 			// The second query is narrowed to the chosen connection code, subscription and user,
 			// so it is expected to return exactly that one session.
-			if (sessionInfo2?.Sessions == null || sessionInfo2.Sessions.All(x => x == null))
+			if (filteredSessions?.Sessions == null || filteredSessions.Sessions.All(x => x == null))
 			{
 				logger.Info("no active session found after filtering");
 				return null;
@@ -147,10 +147,10 @@ namespace MivoRio.UploadService.UI
 
 			// A missing session id or more than one match after filtering is treated as a failure
 			// and yields null rather than guessing.
-			if (!string.IsNullOrEmpty(sessionInfo2.SessionId) && sessionInfo2.Sessions.Length == 1)
+			if (!string.IsNullOrEmpty(filteredSessions.SessionId) && filteredSessions.Sessions.Length == 1)
 			{
 				logger.Info("single active session found after filtering");
-				return new SessionInfo(sessionInfo2.SessionId, selectionVM.SelectedSession.ConnectionCode.GetRegionCode(), sessionInfo2.Sessions.Single());
+				return new SessionInfo(filteredSessions.SessionId, selectionVM.SelectedSession.ConnectionCode.GetRegionCode(), filteredSessions.Sessions.Single());
 			}
 
 			logger.Error("filtered session query returned multiple sessions");
