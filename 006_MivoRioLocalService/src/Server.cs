@@ -98,13 +98,13 @@ namespace MivoRio.LocalService
 
         private bool TryNextPort()
         {
-            int currInf = Array.IndexOf(ports, currentPort);
-            if (currInf == ports.Length - 1)
+            int currentPortIndex = Array.IndexOf(ports, currentPort);
+            if (currentPortIndex == ports.Length - 1)
             {
                 logger.Error("No more ports available");
                 return false;
             }
-            currentPort = ports[currInf + 1];
+            currentPort = ports[currentPortIndex + 1];
             try
             {
                 WebHttpBinding binding = new WebHttpBinding(WebHttpSecurityMode.None);
