@@ -153,9 +153,9 @@ namespace Web.Logging.ActivityLogging
 				var tableName = logItems[0].GetTableName();
 				var subList = new List<ActivityLogItem>();
 
-				foreach (var logEntity in logItems)
+				foreach (var logItem in logItems)
 				{
-					subList.Add(logEntity);
+					subList.Add(logItem);
 					if (subList.Count == Constants.MaxLogItemQuantityPerBatch)
 					{
 						using (StreamWriter w = File.AppendText(_fileName))
