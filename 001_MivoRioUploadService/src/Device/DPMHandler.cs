@@ -32,14 +32,14 @@ namespace MivoRio.UploadService.Device
             Control = new DPMControlClass();
             Control.DeviceConnected += (deviceId) => context.Post(_ => DeviceConnected(deviceId), null);
             Control.DeviceDisconnected += (deviceId) => context.Post(_ => DeviceDisconnected(deviceId), null);
-            ((IDPMControl)Control).Initialize(false);
+            Control.Initialize(false);
         }
 
         public void Close()
         {
             logger.Enter();
 
-            ((IDPMControl)Control)?.Deinitialize();
+            Control?.Deinitialize();
         }
 
         private void DeviceConnected(int deviceId)
@@ -54,7 +54,7 @@ namespace MivoRio.UploadService.Device
                 return;
             }
 
-            var device = ((IDPMControl)Control).get_DPMDevice(deviceId);
+            var device = Control.get_DPMDevice(deviceId);
             device.DisplaySymbol(default(dpmSymbols));
 
             // Connecting a device immediately starts an upload from its drive.
