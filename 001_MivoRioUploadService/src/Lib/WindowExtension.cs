@@ -1,7 +1,6 @@
 using NLog;
 using MivoRio.UploadService.Client;
 using static MivoRio.UploadService.Client.ApplicationConfiguration;
-using NLog;
 using MivoRio.UploadService.Device;
 using MivoRio.UploadService.Helpers;
 using MivoRio.UploadService.Lib;
