@@ -585,7 +585,7 @@ namespace CyteTro.WebAccess.Web.Helpers
                     // A single Read may return fewer bytes than requested; a short file leaves the
                     // buffer zero-filled, so the template comparison then fails.
                     fs.Read(bytesHeader, 0, headerTotalLength);
-                    for (int i = 0; i < 44; ++i)
+                    for (int i = 0; i < PCMWAVHeaderWriter.HeaderSize; ++i)
                     {
                         if (bytesHeader[i] != PCMWAVHeaderWriter.EmptyWaveHeaderBytes[i])
                         {

@@ -238,7 +238,7 @@ namespace CyteTro.WebAccess.Web.Helpers
                 {
                     AudioFileManager manager = new AudioFileManager(audioFileStream, appendFileStream, chunks)
                     {
-                        Position = recordingBytePosition + 44L
+                        Position = recordingBytePosition + PCMWAVHeaderWriter.HeaderSize
                     };
 
                     manager.Write(data, insert);

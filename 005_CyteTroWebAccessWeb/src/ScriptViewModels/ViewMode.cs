@@ -6,6 +6,6 @@ namespace CyteTro.WebAccess.Web.ScriptViewModels
     /// </summary>
     public static class ViewMode
     {
-        public const RequestVMTypeEnum DownloadDictation = (RequestVMTypeEnum)4;
+        public const RequestVMTypeEnum DownloadDictation = RequestVMTypeEnum.DownloadDictation;
     }
 }
