@@ -40,8 +40,7 @@ namespace CyteTro.WebAccess.Web.Controllers
         [AllowAnonymous]
         public virtual ActionResult LoggedOff()
         {
-            ActionResult result = View((object)OperationResponseResult.LoginUrl()); 
-            return result;
+            return View((object)OperationResponseResult.LoginUrl()); 
         }
     }
 }

@@ -224,7 +224,7 @@ namespace CyteTro.WebAccess.Web.Controllers
                 // is answered with 412 and no stream is opened.
                 if (sizeInBytes <= 0L)
                 {
-                    Trace.LogError("sizeInBytes <= 0", (Exception)null);
+                    Trace.LogError("sizeInBytes <= 0", null);
                     return new HttpStatusCodeResult(HttpStatusCode.PreconditionFailed);
                 }
                 long rangeFrom, rangeTo;

@@ -114,7 +114,7 @@ namespace CyteTro.WebAccess.Web.Controllers
 		{
 			var range = new Range();
 
-			var rangeHeader = (string)Request.Headers["range"];
+			var rangeHeader = Request.Headers["range"];
 			if (rangeHeader != null && rangeHeader.StartsWith("bytes="))
 			{
 				rangeHeader = rangeHeader.Substring(6);

@@ -168,10 +168,9 @@ namespace CyteTro.WebAccess.Web.DictationOperations
 
                 AfterGetDictationProps();
 
-                bool checkDictState = CheckDictationState();
                 // The state is checked after the properties are read and before any change, so a
                 // dictation changed by someone else in the meantime is not overwritten.
-                if (!checkDictState)
+                if (!CheckDictationState())
                     throw new WebDriveServerLogic.Exceptions.DictationExceptions.DictationChangedOnServerException();
 
                 if (IsCancelable)

@@ -65,14 +65,14 @@ namespace CyteTro.WebAccess.Web.InfoProvider
 				_UserName = userName;
 				_PreferredSEEBasedRole = role;
 				_GroupSettingsManager = InitGroupSettingsManagerForUser(seeRootDir, userName, role);
-				Trace.LogDebug("GroupSettingsManager initialized successfully!", Array.Empty<object>());
+				Trace.LogDebug("GroupSettingsManager initialized successfully!");
 				SysSettings systemSettings = InitSystemSettingsForGroup(_GroupSettingsManager);
-				Trace.LogDebug("SystemSettings initialized successfully!", Array.Empty<object>());
+				Trace.LogDebug("SystemSettings initialized successfully!");
 				_UserSettings = InitUserSettings(seeRootDir, userName, role, systemSettings);
-				Trace.LogDebug("UserSettings initialized successfully!", Array.Empty<object>());
+				Trace.LogDebug("UserSettings initialized successfully!");
 				string strSystemVarSettingItem = _UserSettings.getItem(SettingIDs.Enterprise_System_Variables, (int)role).Value;
 				_SystemVariables = DirectoryHelper.GetSystemVariablesForUserFromSettingValue(userName, strSystemVarSettingItem);
-				Trace.LogDebug("SystemVariables acquired successfully!", Array.Empty<object>());
+				Trace.LogDebug("SystemVariables acquired successfully!");
 				// Set only after every step succeeds. A failure partway leaves the flag false even
 				// though some fields were already assigned.
 				_IsInitialized = true;

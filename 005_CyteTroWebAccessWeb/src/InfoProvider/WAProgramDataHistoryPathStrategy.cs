@@ -10,7 +10,7 @@ namespace CyteTro.WebAccess.Web.InfoProvider
   public class WAProgramDataHistoryPathStrategy : IHistoryPathStrategy
   {
     
-    public string HistoryFilesPath => CyteTro.Core.Web.OF.GetInstance<UserInformationProvider>(new object[0]).DictationHistoryPath;
+    public string HistoryFilesPath => CyteTro.Core.Web.OF.GetInstance<UserInformationProvider>().DictationHistoryPath;
 
     
     
