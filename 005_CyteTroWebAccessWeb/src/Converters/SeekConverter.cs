@@ -20,7 +20,7 @@ namespace CyteTro.WebAccess.Web.Converters
 			// Skips to the range start directly, so Read on a file returns bytes from there on.
 			if (_isFile && rangeFrom > 0)
 			{
-				(input as FileStream).Seek(rangeFrom, SeekOrigin.Begin);
+				input.Seek(rangeFrom, SeekOrigin.Begin);
 			}
 		}
 
@@ -28,7 +28,7 @@ namespace CyteTro.WebAccess.Web.Converters
 		{
 			if (_isFile)
 			{
-				return (_input as FileStream).Seek(offset, origin);
+				return _input.Seek(offset, origin);
 			}
 			else
 			{

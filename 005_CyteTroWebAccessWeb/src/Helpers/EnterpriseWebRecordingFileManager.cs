@@ -308,7 +308,7 @@ namespace CyteTro.WebAccess.Web.Helpers
             if (DirectoryHelper.CommonFastFileExists(AppendFilePath, FileExistsCheckMethod.DirectoryFileTypeSearch))
             {
                 // An append file without a chunk list is passed a null chunk stream.
-                Stream chunksStream = DirectoryHelper.CommonFastFileExists(ChunksFilePath, FileExistsCheckMethod.DirectoryFileTypeSearch) ? (Stream)OpenFileForRead(ChunksFilePath) : null;
+                Stream chunksStream = DirectoryHelper.CommonFastFileExists(ChunksFilePath, FileExistsCheckMethod.DirectoryFileTypeSearch) ? OpenFileForRead(ChunksFilePath) : null;
                 audioStream = new CombinedStreamWithSeek(OpenFileForRead(OriginalAudioFilePath), OpenFileForRead(AppendFilePath), chunksStream);
             }
             else
