@@ -293,7 +293,7 @@ namespace CyteTro.WebAccess.Web.Controllers
 
 				try
 				{
-					HttpContext.Response.Headers.Add("X-DictMgmt-uploadedErrorCode", 0.ToString());
+					HttpContext.Response.Headers.Add("X-DictMgmt-uploadedErrorCode", ((int)Enums.ServerUploadErrorCode.OK).ToString());
 				}
 				catch
 				{
