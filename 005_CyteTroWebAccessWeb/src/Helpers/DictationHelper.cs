@@ -195,7 +195,7 @@ namespace CyteTro.WebAccess.Web.Helpers
 
                     // AudioProperties is read without a null check, so a WAV header is assumed to
                     // carry properties; any exception is logged and yields false.
-                    var result = audioHeaderData.Type == AudioType.Wav
+                    return audioHeaderData.Type == AudioType.Wav
                         && audioHeaderData.AudioProperties.nAvgBytesPerSec == 32000
                         && audioHeaderData.AudioProperties.nChannels == 1
                         && audioHeaderData.AudioProperties.wBitsPerSample == 16
@@ -204,8 +204,6 @@ namespace CyteTro.WebAccess.Web.Helpers
                         && BrowserHelper.IsIE11 == false
                         && userRole == UserRole.Author
                         && !DictationFileRepositoryFactory.I.IsRecoveryAvailableForUser();
-
-                    return result;
                 }
                 catch (Exception ex)
                 {
@@ -527,9 +525,7 @@ namespace CyteTro.WebAccess.Web.Helpers
             var randomNamePart = Path.GetRandomFileName().Substring(0, 6);
             var dateTime = DateTime.UtcNow.ToString("yyMMddHHmmss");
             // Example:   "AAA_111213141516_222222.upl";
-            var tmpFileName = $"{userID}_{dateTime}_{randomNamePart}.upl";
-
-            return tmpFileName;
+            return $"{userID}_{dateTime}_{randomNamePart}.upl";
         }
 
         /// <summary>

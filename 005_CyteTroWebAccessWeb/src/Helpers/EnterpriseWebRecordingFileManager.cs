@@ -164,7 +164,7 @@ namespace CyteTro.WebAccess.Web.Helpers
             Trace.LogEnter("EnterpriseWebDictationFileRepository", "MapDictInfoToScriptViewModelsDictation");
             var dateHelper = OF.GetInstance<DictationHelper>();
 
-            Dictation m = new Dictation
+            return new Dictation
             {
                 Name = GetAndStoreDictationFileNameMetadata(newDictation),
                 Author = dictationInformation.Author,
@@ -183,8 +183,6 @@ namespace CyteTro.WebAccess.Web.Helpers
                 DPMBarcode = dictationInformation.Barcode,
                 Priority = dictationInformation.Priority,
             };
-
-            return m;
         }
 
         public string GetAndStoreDictationFileNameMetadata(bool updateWithFilesequence = false)

@@ -213,13 +213,12 @@ namespace CyteTro.WebAccess.Web.Helpers
                     FolderAccessibleState.ReadyForDisplay);
             archiveFolderAll.data.DetailedInfo.FriendlyNameFromXML = Strings.ArchiveAll;
 
-            var subFolders = new CyteTro.WebAccess.Web.ScriptViewModels.Folders.Folder[]
+            return new CyteTro.WebAccess.Web.ScriptViewModels.Folders.Folder[]
             {
             archiveFolderLast2Days,
             archiveFolderLastWeek,
             archiveFolderAll
             };
-            return subFolders;
         }
 
         private FilteredView GetFilteredViewFromFolderType(WebAccessFolderType folderType)
@@ -335,13 +334,12 @@ namespace CyteTro.WebAccess.Web.Helpers
 
         public static string GetArchiveSubfolderName(int daysOffset)
         {
-            string subfolderPrefix = ArchiveSubfolderNamePrefix;
             // This uses local server time, so the names change at the server's midnight, not the
             // user's.
             DateTime dateToUse = DateTime.Now;
             dateToUse = dateToUse.Subtract(TimeSpan.FromDays(daysOffset));
             // For example, an offset of 1 on 2024-03-05 gives "ARCH_20240304".
-            return subfolderPrefix + dateToUse.ToString("yyyyMMdd");
+            return ArchiveSubfolderNamePrefix + dateToUse.ToString("yyyyMMdd");
         }
 
         public static string[] GetAll7ArchiveSubfolderNames()

@@ -205,7 +205,7 @@ namespace CyteTro.WebAccess.Web.ScriptViewModels
         /// </summary>
         public ISearchDictation GetSearchDictation()
         {
-            var searchDictation = new SearchDictation(this)
+            return new SearchDictation(this)
             {
                 Author = Author,
                 Category = Category,
@@ -232,7 +232,6 @@ namespace CyteTro.WebAccess.Web.ScriptViewModels
                 LastChangeDateTimeUtc = _cacheItem.XmlFileLastChangedDateTimeUtc ?? _cacheItem.AudioFileLastChangedDateTimeUtc,
                 UploadDateTime = _cacheItem.UploadDateTime
             };
-            return searchDictation;
         }
     }
 }
