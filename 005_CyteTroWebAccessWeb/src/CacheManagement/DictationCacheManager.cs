@@ -60,15 +60,15 @@ namespace CyteTro.WebAccess.Web.CacheManagement
             // "c:\dict" share one entry.
             folderPath = CleanFolderPath(folderPath);
 
-            FolderCacheItem temp = null;
-            if (!_cache.TryGetValue(folderPath, out temp))
+            FolderCacheItem folder = null;
+            if (!_cache.TryGetValue(folderPath, out folder))
             {
                 // A folder never refreshed reads as NotAvailable, the same as one whose last
                 // refresh failed.
                 return FolderAccessibleState.NotAvailable;
             }
 
-            return temp.FolderAccessibleState;
+            return folder.FolderAccessibleState;
         }
 
         public void AddOrUpdateDictationCacheItem(string folderPath, IDictationProperty dictProp)

@@ -74,8 +74,8 @@ namespace CyteTro.WebAccess.Web.Controllers
                     // so FootControlButtons must have an entry at every such index. A short array
                     // throws, and the catch below returns a failed result. The values come out in
                     // enum value order.
-                    foreach (FootControlButtonEnum cnt in FCB)
-                        FCSettings += request.FootControlButtons[(int)cnt] + ",";
+                    foreach (FootControlButtonEnum button in FCB)
+                        FCSettings += request.FootControlButtons[(int)button] + ",";
                     // This drops the trailing comma. For example, "2,0,1," becomes "2,0,1". If the
                     // enum had no members, LastIndexOf would return -1, Remove would throw, and
                     // the request would report failure.

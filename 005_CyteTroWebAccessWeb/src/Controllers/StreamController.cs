@@ -249,11 +249,11 @@ namespace CyteTro.WebAccess.Web.Controllers
 					using (FileStream outStream = new FileStream(tmpFileFullPath, FileMode.Create))
 					{
 						System.Security.Cryptography.SHA256 hashAlg = new System.Security.Cryptography.SHA256Managed();
-						var _cs = new System.Security.Cryptography.CryptoStream(outStream, hashAlg, System.Security.Cryptography.CryptoStreamMode.Write);
+						var cryptoStream = new System.Security.Cryptography.CryptoStream(outStream, hashAlg, System.Security.Cryptography.CryptoStreamMode.Write);
 
-						await Request.GetBufferlessInputStream(true).CopyToAsync(_cs);
+						await Request.GetBufferlessInputStream(true).CopyToAsync(cryptoStream);
 
-						_cs.FlushFinalBlock();
+						cryptoStream.FlushFinalBlock();
 
 						filehash = hashAlg.Hash;
 					}

@@ -64,11 +64,11 @@ namespace CyteTro.WebAccess.Web.InfoProvider
 			{
         // A new domain context is created per call, so each lookup contacts the directory.
         using (var context = new PrincipalContext(ContextType.Domain))
-        using (UserPrincipal results = UserPrincipal.FindByIdentity(context, userIdentity))
+        using (UserPrincipal userPrincipal = UserPrincipal.FindByIdentity(context, userIdentity))
         {
-					if (results != null)
+					if (userPrincipal != null)
 					{
-						return results.DisplayName;
+						return userPrincipal.DisplayName;
 					}
 					return null;
         }
@@ -94,15 +94,15 @@ namespace CyteTro.WebAccess.Web.InfoProvider
 			try
 			{
 				string name = HttpContext.Current.User.Identity.Name;
-				string[] array = name.Split(new string[1]
+				string[] nameParts = name.Split(new string[1]
 				{
 					"\\"
 				}, StringSplitOptions.None);
-				simpleADUserInfo.DomainName = array[0];
-				simpleADUserInfo.WindowsUserName = array[1];
+				simpleADUserInfo.DomainName = nameParts[0];
+				simpleADUserInfo.WindowsUserName = nameParts[1];
 				string friendlyNameFromUserPrincipal = GetFriendlyNameFromUserPrincipal(name);
 				// The display name is used if present; otherwise the account name.
-				simpleADUserInfo.FriendlyName = (string.IsNullOrWhiteSpace(friendlyNameFromUserPrincipal) ? array[1] : friendlyNameFromUserPrincipal);
+				simpleADUserInfo.FriendlyName = (string.IsNullOrWhiteSpace(friendlyNameFromUserPrincipal) ? nameParts[1] : friendlyNameFromUserPrincipal);
 			}
 			catch (Exception ex)
 			{

@@ -132,14 +132,14 @@ namespace CyteTro.WebAccess.Web.InfoProvider
 					throw new LoginUserRoleNotFoundException("User: " + _UserName + ", Role: " + _PreferredSEEBasedRole.ToString(), null);
 				}
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
 				
 				
-				Trace.LogError(ex2);
+				Trace.LogError(ex);
 				// Every failure while resolving the role, including the unsupported-role exception
 				// from the mapping, is rethrown as a role-not-found login error.
-				throw new LoginUserRoleNotFoundException("User: " + _UserName + ", Role: " + _PreferredSEEBasedRole.ToString(), ex2);
+				throw new LoginUserRoleNotFoundException("User: " + _UserName + ", Role: " + _PreferredSEEBasedRole.ToString(), ex);
 			}
 			try
 			{
@@ -179,13 +179,13 @@ namespace CyteTro.WebAccess.Web.InfoProvider
 					userfolder.Value.FolderAvailabilityResult = new FolderAvailabilityChecker(userfolder.Value.FolderItem.Path, _SystemVariables, currentLanguage).CheckFolderAvailability();
 				});
 			}
-			catch (Exception ex3)
+			catch (Exception ex)
 			{
 				
 				
 				// Folder errors are logged and not rethrown, so login still succeeds with partial
 				// or empty folders.
-				Trace.LogError(ex3);
+				Trace.LogError(ex);
 			}
 			
 			// Each setting is parsed in its own try block so a missing or malformed value leaves
@@ -305,18 +305,18 @@ namespace CyteTro.WebAccess.Web.InfoProvider
 		private WebAccessFolderItem[] GetUserFoldersByType(UserSettings userSettings, FolderType folderType)
 		{
 			Trace.LogEnter("UserAndGroupSettingRetriever", "GetUserFoldersByType");
-			List<WebAccessFolderItem> list = new List<WebAccessFolderItem>();
+			List<WebAccessFolderItem> folders = new List<WebAccessFolderItem>();
 			try
 			{
 				// Items with these two IDs are left out of every folder list.
-				IEnumerable<WebAccessFolderItem> collection = from fi in userSettings.getFolderItems(folderType)
+				IEnumerable<WebAccessFolderItem> folderItems = from fi in userSettings.getFolderItems(folderType)
 					where !new string[2]
 					{
 						"adaptationfoldidauth23zt5fzu3gpo",
 						"adaptationfoldidtran8fgh4j75sh16"
 					}.Contains(fi.ID)
 					select CreateWebAccessFolderItem(fi);
-				list.AddRange(collection);
+				folders.AddRange(folderItems);
 			}
 			catch (Exception ex)
 			{
@@ -326,7 +326,7 @@ namespace CyteTro.WebAccess.Web.InfoProvider
 				// is dropped, not just the bad item. The failure is logged only at debug level.
 				Trace.LogDebug(ex);
 			}
-			return list.ToArray();
+			return folders.ToArray();
 		}
 
 		
@@ -386,11 +386,11 @@ namespace CyteTro.WebAccess.Web.InfoProvider
 				return;
 			}
 			string[] all7ArchiveSubfolderNames = FolderHelper.GetAll7ArchiveSubfolderNames();
-			foreach (string item in all7ArchiveSubfolderNames)
+			foreach (string subfolderName in all7ArchiveSubfolderNames)
 			{
-				string path = Path.Combine(webAccessFolderItem.Path, item);
-				WebAccessFolderItem item2 = new WebAccessFolderItem(item, item, path, WebAccessFolderType.ArchiveSubfolder);
-				folders.Add(item2);
+				string path = Path.Combine(webAccessFolderItem.Path, subfolderName);
+				WebAccessFolderItem subfolder = new WebAccessFolderItem(subfolderName, subfolderName, path, WebAccessFolderType.ArchiveSubfolder);
+				folders.Add(subfolder);
 			}
 		}
 
